@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IceBall : MagicBall {
+
+	public virtual void StartPoolItem()
+	{
+		type = 1 | 2;
+	}
+}

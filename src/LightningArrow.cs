@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LightningArrow : MagicBall {
+	
+	public LightningArrow()
+	{}
+	
+	public override void StartPoolItem()
+	{
+		type = 2 | 4;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+public class PhysicsObject : MonoBehaviour{
+    private void Start(){
+    }
+    private void Update(){
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ShopPanel : MonoBehaviour 
+{
+
+	void Start () 
+    {
+	
+	}
+	
+	void Update () 
+    {
+
+	}
+}

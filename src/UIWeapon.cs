@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UIWeapon : MonoBehaviour {
+
+	void Start() {
+	
+	}
+
+	void Update() {
+	
+	}
+}
