@@ -42,7 +42,7 @@ public class DragonTooth : Bow
 		get
 		{
 			float doubleShotPropa = Status.getSkillValue("double shot");
-			return doubleShotPropa >= MathUtil.random(0, 1);
+			return doubleShotPropa >= MathUtil.random(0f, 1f);
 		}
 	}
 }

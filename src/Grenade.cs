@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Grenade : MonoBehaviour, IPoolItem {	
+public class Grenade : MonoBehaviour, IPoolItem, IActiveSkill {	
 	static Vector3 gravity = Vector3.up * -9.81f *2f;
 	float drag = 0;
 	
@@ -14,6 +14,8 @@ public class Grenade : MonoBehaviour, IPoolItem {
 
 	public bool flipHorizen = false;
 
+	private PlayerDefaultData.ActiveSkill skill;
+
 	public void AwakePoolItem()
 	{
 		transform.SetParent(GameMap.Player.transform);
@@ -24,11 +26,15 @@ public class Grenade : MonoBehaviour, IPoolItem {
 		moving = true;
 		flipHorizen = false;
 		time = 0f;
+
+		skill = PlayerData.Current.getActiveSkill(Item.Skill.S_A_GRENADE);
+		skill.LeftCoolDown = 0;
 	}
 	
 	public void StartPoolItem()
 	{				
 		audio.Play();		
+		Damage = skill.getSkillValue("damage");
 	}	
 	
 	void Start () {	
@@ -78,5 +84,15 @@ public class Grenade : MonoBehaviour, IPoolItem {
 		{
 			damage = SimpleEnc.encUFloat(value);
 		}
+	}
+
+	public void action()
+	{
+		skill.LeftCoolDown = skill.CoolDown;
+	}
+
+	public bool isImmediate()
+	{
+		return true;
 	}
 }

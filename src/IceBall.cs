@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class IceBall : MagicBall {
 
-	public virtual void StartPoolItem()
+	public override void StartPoolItem()
 	{
 		type = 1 | 2;
 	}

@@ -1,4 +1,3 @@
-using PlayerDefaultData;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PlayerDefaultData;
 using System.Collections;
 using System;
 

@@ -224,7 +224,7 @@ public class PlayerData
 	
 	public static Player.Type ContinuePlayer() {
 		Player.Type continuePlayer = Player.Type.Gunner;
-		string p = UserData.GetShareStr("Continue_player");
+		string p = UserData.GetShareStr("continue_player");
 		if (p != null) {
 			if (p.Equals(Player.Type.Gunner.ToString())) {
 				continuePlayer = Player.Type.Gunner;

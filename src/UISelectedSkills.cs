@@ -34,7 +34,7 @@ public class UISelectedSkills : MonoBehaviour {
 
 	void onClick() {
 		if(magic != null) {
-			if(magic.range == Define.Range.Area) {
+			if(magic.range == PlayerDefaultData.Magic.Range.MultiAttack) {
 				PlayerData.Current.ActivateMagic = magic;
 
 			} else {

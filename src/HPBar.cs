@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class HPBar : MonoBehaviour
+{
+	public tk2dSprite sprite;
+
+	public void set(float max, float cur)
+	{
+		float rate = max > 0 ? cur / max : 0;
+
+		if (rate < 0)
+		{
+			rate = 0;
+		}
+		else if (rate > 1)
+		{
+			rate = 1;
+		}
+
+		sprite.scale = new Vector3(rate, sprite.scale.y, sprite.scale.z);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IActiveSkill
+{
+	void action();
+	bool isImmediate();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IBuff
+{
+	void remove();
+}

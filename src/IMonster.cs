@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IMonster
+{
+	float damaged(Collider2D collider, float value, float nockbackValue);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IPoolItem
+{
+	void AwakePoolItem();
+	void StartPoolItem();
+}

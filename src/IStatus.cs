@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IStatus
+{
+	void setStatus(Player.Status status);
+}

@@ -1,0 +1,140 @@
+// Stand-in for the Spine runtime (spine-csharp / spine-unity 2.x): AnimationState with its Start/End/Complete events
+// (and this game's local RemoveAllEvents), SkeletonRenderer and SkeletonAnimation. There is no skeleton data: every
+// animation is a blank placeholder lasting PlaceholderDuration seconds of game time. A looping one raises Complete at
+// the end of each cycle; a non-looping one raises Complete then End when it reaches its end, and stops.
+using UnityEngine;
+
+namespace Spine
+{
+	public class AnimationState
+	{
+		public const float PlaceholderDuration = 0.5f;
+
+		public delegate void StartEndDelegate(AnimationState state, int trackIndex);
+		public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
+
+		public event StartEndDelegate Start;
+		public event StartEndDelegate End;
+		public event CompleteDelegate Complete;
+
+		private string current;
+		private bool loop;
+		private float time;
+
+		public string CurrentAnimation {
+			get { return current; }
+		}
+
+		// track 0 only: replaces the current animation (End for the old one, Start for the new one)
+		public void SetAnimation(int trackIndex, string animationName, bool loop)
+		{
+			if (current != null) {
+				ClearTrack(trackIndex);
+			}
+			current = animationName;
+			this.loop = loop;
+			time = 0;
+			if (Start != null) {
+				Start(this, trackIndex);
+			}
+		}
+
+		public void ClearTrack(int trackIndex)
+		{
+			if (current == null) {
+				return;
+			}
+			current = null;
+			if (End != null) {
+				End(this, trackIndex);
+			}
+		}
+
+		public void Update(float delta)
+		{
+			if (current == null) {
+				return;
+			}
+			// a hair added so that float sums of deltaTime (25 x 0.02) reach 0.5
+			float lastCount = (time + 0.00001f) / PlaceholderDuration;
+			time += delta;
+			float count = (time + 0.00001f) / PlaceholderDuration;
+			if (loop) {
+				if ((int)lastCount < (int)count) {
+					if (Complete != null) {
+						Complete(this, 0, (int)count);
+					}
+				}
+			} else if (lastCount < 1 && count >= 1) {
+				if (Complete != null) {
+					Complete(this, 0, (int)count);
+				}
+				ClearTrack(0);
+			}
+		}
+
+		// local modification in this game's copy of the runtime: drops every handler
+		public void RemoveAllEvents()
+		{
+			Start = null;
+			End = null;
+			Complete = null;
+		}
+	}
+}
+
+public class SkeletonRenderer : MonoBehaviour
+{
+	// spine-unity rebuilds the skeleton here; there is none
+	public virtual void Reset()
+	{
+	}
+
+	private void Awake()
+	{
+		Reset();
+	}
+}
+
+public class SkeletonAnimation : SkeletonRenderer
+{
+	public bool loop;
+	[System.NonSerialized] public Spine.AnimationState state;
+	[SerializeField] private string _animationName;
+
+	// as in spine-unity, a new name starts at once on the current state (raising End for the animation it replaces)
+	public string AnimationName {
+		get { return _animationName; }
+		set {
+			if (_animationName == value) {
+				return;
+			}
+			_animationName = value;
+			if (state == null) {
+				return;
+			}
+			if (value == null || value.Length == 0) {
+				state.ClearTrack(0);
+			} else {
+				state.SetAnimation(0, value, loop);
+			}
+		}
+	}
+
+	// a new state (handlers on the old one are dropped) playing AnimationName with the current loop flag
+	public override void Reset()
+	{
+		base.Reset();
+		state = new Spine.AnimationState();
+		if (_animationName != null && _animationName.Length > 0) {
+			state.SetAnimation(0, _animationName, loop);
+		}
+	}
+
+	private void Update()
+	{
+		if (state != null) {
+			state.Update(Time.deltaTime);
+		}
+	}
+}
