@@ -39,7 +39,12 @@ public class Program
 		Directory.CreateDirectory(dataDir);
 		Engine.Reset(Path.GetFullPath(dataDir));
 		Engine.LevelLoader = Engine.LoadScene;
-		Engine.LoadScene("Splash");
+		try {
+			Engine.LoadScene("Splash");
+		} catch (Exception e) {
+			Console.WriteLine("error: " + e.Message);
+			return 1;
+		}
 
 		string line;
 		while ((line = input.ReadLine()) != null) {
@@ -134,9 +139,16 @@ public class Program
 		}
 	}
 
+	// what its HP bar shows (the bar's fill times the monster's full hp); "-" once the bar is gone (dying)
 	private static string MonsterHP(Monster monster)
 	{
-		return F(monster.hp);
+		for (int i = 0; i < monster.transform.childCount; ++i) {
+			HPBar bar = monster.transform.GetChild(i).GetComponent<HPBar>();
+			if (bar != null && bar.gameObject.activeInHierarchy && bar.sprite != null) {
+				return F(bar.sprite.scale.x * monster.hp) + "/" + F(monster.hp);
+			}
+		}
+		return "-";
 	}
 
 	private static string Position(Transform t)

@@ -27,10 +27,10 @@ public static class MathUtil
 		return new Vector3((float)System.Math.Cos(rad) * dist, (float)System.Math.Sin(rad) * dist, 0);
 	}
 
-	// degrees of (to - from), in -180..180
+	// degrees of (to - from) as the joystick's AngleZ counts them: 0 up, 90 right, -90 left
 	public static float toAngle(Vector3 from, Vector3 to)
 	{
-		return (float)(System.Math.Atan2(to.y - from.y, to.x - from.x) * 180.0 / System.Math.PI);
+		return (float)(System.Math.Atan2(to.x - from.x, to.y - from.y) * 180.0 / System.Math.PI);
 	}
 
 	// the z rotation (0..360, as Unity keeps localEulerAngles.z) that turns an object standing at
@@ -39,7 +39,7 @@ public static class MathUtil
 	// angleToPosition(angle, range) from that position; the position does not change the angle.
 	public static float toAngleUnity(Vector3 from, Vector3 to)
 	{
-		float angle = toAngle(Vector3.zero, to);
+		float angle = (float)(System.Math.Atan2(to.y, to.x) * 180.0 / System.Math.PI);
 
 		if (angle < 0)
 			angle += 360;

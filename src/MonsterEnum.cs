@@ -38,10 +38,11 @@ public class MonsterEnum
 	{
 		Walk = 1,
 		Fly = 2,
-		Box = 4,
-		IceFurnace = 8,
-		Float = 16,
 		Zombie = 32,
+		// every zombie kind is a Box or an IceFurnace body: the ZOMBIE BONE critical (ZombieArrow) applies to them
+		Box = 4 | Zombie,
+		IceFurnace = 8 | Zombie,
+		Float = 16,
 	}
 
 	// multipliers applied to a monster's base stats (Monster.applyBonusStatus)

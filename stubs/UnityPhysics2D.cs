@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public sealed class Rigidbody2D : Component
     {
-        public Vector2 velocity;
+        [NonSerialized] public Vector2 velocity;
         public float gravityScale = 1f;
         public bool isKinematic;
         public float mass = 1f;
@@ -42,7 +42,7 @@ namespace UnityEngine
         {
             Vector3 s = transform.lossyScale;
             Physics2D.Shape sh = new Physics2D.Shape();
-            sh.center = transform.TransformPoint(offset);
+            sh.center = offset.x == 0f && offset.y == 0f ? transform.position : transform.TransformPoint(offset);
             sh.half = new Vector2(Math.Abs(size.x * s.x) / 2f, Math.Abs(size.y * s.y) / 2f);
             return sh;
         }
@@ -57,7 +57,7 @@ namespace UnityEngine
             Vector3 s = transform.lossyScale;
             Physics2D.Shape sh = new Physics2D.Shape();
             sh.circle = true;
-            sh.center = transform.TransformPoint(offset);
+            sh.center = offset.x == 0f && offset.y == 0f ? transform.position : transform.TransformPoint(offset);
             sh.radius = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
             return sh;
         }
