@@ -1,0 +1,141 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 7: the archer aims, shoots, reloads, swaps; each bow's arrow does its own harm.
+public class ArcherTests : PlayTestBase
+{
+	// a die that always rolls the middle: no critical hit, no double shot, a chance of 0.5 or more comes true
+	class MiddleDie : System.Random
+	{
+		protected override double Sample()
+		{
+			return 0.5;
+		}
+	}
+
+	Monster front, behind;
+
+	static void Click(string button)
+	{
+		Engine.Find(button).GetComponent<tk2dUIItem>().Click();
+	}
+
+	[Fact]
+	public void AFingerAndTheJoystickAimArrowsThatHurtMonsters()
+	{
+		UI.JoystickType = 2;
+		StartGame(Player.Type.Archer);
+		Monster right = Spawn(5), left = Spawn(-5);
+		Frames(2);
+
+		Input.SetTouch(Camera.main.WorldToScreenPoint(new Vector3(5, -1.6f, 0)));
+		Frames(10);
+		Input.ClearTouches();
+		Seconds(0.5f);
+		Assert.True(HP(right) < right.hp);
+		Assert.Equal(left.hp, HP(left));
+		Assert.True(PlayerData.Archer.ArrowCount < PlayerData.Archer.MaxArrow);
+
+		Vector3 stick = UICamera.Camera.WorldToScreenPoint(Engine.Find("JoystickB").transform.position);
+		Input.SetTouch(new Vector2(stick.x - 100, stick.y));
+		Frames(10);
+		Input.ClearTouches();
+		Seconds(0.5f);
+		Assert.True(HP(left) < left.hp);
+	}
+
+	[Fact]
+	public void TheQuiverEmptiesAndRefillsAndAReloadGoesOnAcrossASwap()
+	{
+		Player player = StartGame(Player.Type.Archer);
+		PlayerData.Archer.getWeapon(Item.Weapon.W_LONGBOW).Have = true;
+		player.SecondWeapon = Item.Weapon.W_LONGBOW;
+		PlayerData.Archer.ArrowCount = 1;
+		player.LookAt = 60;
+
+		player.attack(0, 0);
+		Seconds(0.2f);
+		Assert.Equal(0, PlayerData.Archer.ArrowCount);
+		Assert.True(player.ReloadBar.gameObject.activeSelf);
+		Assert.False(player.Weapon.IsAttackable);
+
+		Seconds(1);
+		Click("Swap");
+		Frames(1);
+		Assert.Equal(Item.Weapon.W_LONGBOW, player.Weapon.Type);
+		Seconds(0.5f);
+		Assert.Equal(0, PlayerData.Archer.ArrowCount);
+		Seconds(0.5f);
+		Assert.Equal(PlayerData.Archer.MaxArrow, PlayerData.Archer.ArrowCount);
+		Assert.False(player.ReloadBar.gameObject.activeSelf);
+
+		Click("Reload");
+		Assert.False(player.ReloadBar.gameObject.activeSelf);
+		player.attack(0, 0);
+		Seconds(0.3f);
+		Click("Reload");
+		Assert.True(player.ReloadBar.gameObject.activeSelf);
+		Seconds(2);
+		Assert.Equal(PlayerData.Archer.MaxArrow, PlayerData.Archer.ArrowCount);
+	}
+
+	// a new game with that bow (every upgrade at that level), a zombie in front and one just behind it; one arrow
+	// shot straight at the front one. Returns the front one's loss.
+	float Shoot(Item.Weapon bow, float seconds, int level = 0)
+	{
+		Reset();
+		Player player = StartGame(Player.Type.Archer);
+		typeof(MathUtil).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new MiddleDie());
+		PlayerDefaultData.Weapon data = PlayerData.Archer.getWeapon(bow);
+		data.Have = true;
+		foreach (WeaponBase.Spec spec in data.upgrades)
+		{
+			spec.Level = level;
+		}
+		player.eqiupWeapon(bow);
+		front = Spawn(4);
+		behind = Spawn(5.2f);
+		Frames(2);
+		player.LookAt = 0;
+		player.attack(0, 0);
+		Seconds(seconds);
+		return front.hp - HP(front);
+	}
+
+	float BehindLoss()
+	{
+		return behind.hp - HP(behind);
+	}
+
+	[Fact]
+	public void EachBowsArrowDoesItsOwnHarm()
+	{
+		float k = Shoot(Item.Weapon.W_WOODENBOW, 0.3f) / 35;
+		Assert.True(k > 0.5f);
+		Assert.Equal(0, BehindLoss());
+
+		Assert.Equal(50 * 1.5f * k, Shoot(Item.Weapon.W_ZOMBIEBONE, 0.3f), 2);
+		Assert.Equal(0, BehindLoss());
+
+		Assert.Equal(190 * k, Shoot(Item.Weapon.W_SLENDER, 0.3f, 9), 2);
+		Assert.Equal(190 * 0.85f * k, BehindLoss(), 2);
+
+		Assert.True(Shoot(Item.Weapon.W_VIPER, 1) >= (35 + 30) * k);
+		Assert.NotNull(front.GetComponent<PoisonNerf>());
+		Assert.True(BehindLoss() > 0);
+
+		Assert.Equal((45 + 60) * k, Shoot(Item.Weapon.W_DOUBLEB, 0.3f), 2);
+		Assert.Equal(60 * k, BehindLoss(), 2);
+
+		Assert.Equal((80 + 80) * k, Shoot(Item.Weapon.W_DRAGONTOOTH, 0.3f), 2);
+		Assert.Equal(80 * k, BehindLoss(), 2);
+
+		Assert.Equal(20 * k, Shoot(Item.Weapon.W_FROZENBOW, 0.3f), 2);
+		float x = front.transform.position.x;
+		Seconds(0.5f);
+		Assert.True(front.IsLockMove);
+		Assert.Equal(x, front.transform.position.x);
+		Assert.Null(behind.GetComponent<FrozenNerf>());
+	}
+}

@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// A game started as the program starts it, monsters placed by hand, and stderr watched for exceptions.
+public abstract class PlayTestBase : GameTestBase, IDisposable
+{
+    readonly StringWriter errors = new StringWriter();
+    readonly TextWriter stderr = Console.Error;
+
+    protected PlayTestBase()
+    {
+        Console.SetError(errors);
+    }
+
+    public void Dispose()
+    {
+        Console.SetError(stderr);
+        Assert.DoesNotContain("Exception", errors.ToString());
+    }
+
+    protected Player StartGame(Player.Type type)
+    {
+        PlayerData.instance();
+        Engine.LoadScene("Main");
+        GameMap.PlayerType = type;
+        GameMap.instance.startGame();
+        Seconds(0.5f);
+        return GameMap.Player;
+    }
+
+    protected static Monster Spawn(float x)
+    {
+        GameObject go = ObjectPool.Obtain("Zombie");
+        go.transform.parent = GameMap.instance.transform;
+        go.transform.position = new Vector3(x, -3, 0);
+        return go.GetComponent<Monster>();
+    }
+
+    protected static float HP(Monster monster)
+    {
+        return (float)typeof(Monster).GetField("curHP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monster);
+    }
+}
+
+// Issue 8: the gunner fires, reloads and swaps.
+public class GunnerTests : PlayTestBase
+{
+    [Fact]
+    public void ShotHurtsTheMonsterInLineAndMissesWhenNoneIs()
+    {
+        Player player = StartGame(Player.Type.Gunner);
+        Monster monster = Spawn(5);
+        Gun gun = (Gun)player.Weapon;
+        Assert.Equal(Item.Weapon.W_USP, gun.Type);
+        player.LookAt = 0;
+        Assert.Same(monster.gameObject, gun.shotRayCast(0));
+        Assert.Null(gun.shotRayCast(90));
+
+        player.attack(0, 0);
+        float hit = HP(monster);
+        Assert.True(hit < 100);
+        player.attack(0, 0);
+        Assert.Equal(11, gun.CurBullet);
+
+        Seconds(0.3f);
+        player.LookAt = 60;
+        player.attack(0, 0);
+        Assert.Equal(10, gun.CurBullet);
+        Assert.Equal(hit, HP(monster));
+    }
+
+    [Fact]
+    public void EmptyMagazineReloadsAndSwapCancelsTheReload()
+    {
+        PlayerData.instance();
+        PlayerData.Gunner.getWeapon(Item.Weapon.W_UZI).Have = true;
+        PlayerData.Gunner.SecondWeapon = Item.Weapon.W_UZI;
+        Player player = StartGame(Player.Type.Gunner);
+        GameObject bar = player.ReloadBar.gameObject;
+        Click("Reload");
+        Assert.False(bar.activeSelf);
+
+        for (int i = 0; i < 12; ++i)
+        {
+            Seconds(0.3f);
+            player.attack(0, 0);
+        }
+        Assert.Equal(0, player.Weapon.CurBullet);
+        Assert.True(bar.activeSelf);
+        Seconds(1.4f);
+        Assert.False(player.Weapon.IsAttackable);
+        Seconds(0.2f);
+        Assert.Equal(12, player.Weapon.CurBullet);
+        Assert.False(bar.activeSelf);
+
+        player.attack(0, 0);
+        Click("Reload");
+        Assert.True(bar.activeSelf);
+        Click("Swap");
+        Assert.False(bar.activeSelf);
+        Assert.Equal(Item.Weapon.W_UZI, player.Weapon.Type);
+        Assert.Equal(Item.Weapon.W_USP, player.SecondWeapon);
+        Frames(1);
+        Assert.Equal(30, player.Weapon.CurBullet);
+    }
+
+    [Fact]
+    public void Dp24BulletAndFlameHurtWhatTheyTouch()
+    {
+        PlayerData.instance();
+        PlayerData.Gunner.getWeapon(Item.Weapon.W_DP24).Have = true;
+        PlayerData.Gunner.getWeapon(Item.Weapon.W_FLAMESHOT).Have = true;
+        PlayerData.Gunner.MainWeapon = Item.Weapon.W_DP24;
+        PlayerData.Gunner.SecondWeapon = Item.Weapon.W_FLAMESHOT;
+        Player player = StartGame(Player.Type.Gunner);
+        Monster near = Spawn(3);
+        Monster far = Spawn(7);
+        player.LookAt = 0;
+        player.attack(0, 0);
+        Seconds(0.8f);
+        float hit = HP(far);
+        Assert.True(hit < 100);
+        Assert.Equal(hit, HP(near));
+        Seconds(0.9f);
+        Assert.True(HP(far) < hit);
+        Assert.Equal(HP(far), HP(near));
+        Assert.Equal(0, ObjectPool.ObtainCount("DP24Bullet"));
+
+        Click("Swap");
+        Seconds(0.1f);
+        Assert.Equal(100, player.Weapon.MaxBullet);
+        hit = HP(far);
+        player.attack(0, 0);
+        Assert.Equal(99, player.Weapon.CurBullet);
+        Seconds(0.3f);
+        Assert.True(HP(far) < hit);
+        Assert.True(HP(near) < hit);
+    }
+
+    static void Click(string name)
+    {
+        Engine.Find(name).GetComponent<tk2dUIItem>().Click();
+    }
+}
