@@ -5,7 +5,8 @@
 //   key down|up left|right    press or release an arrow key
 //   touch X Y                 put a finger down at that screen point (1280x720, origin bottom left), held until release
 //   release                   lift the finger
-//   click NAME                click the active button (tk2dUIItem) on the object named NAME
+//   click NAME [N]            click the active button (tk2dUIItem) on the object named NAME (the N-th of that name)
+//   type NAME TEXT            type TEXT into the active text field (tk2dTextMesh) named NAME
 //   screen                    print every active text mesh, and the player's and monsters' state in a game
 //   quit                      stop (so does the end of the input)
 // Blank lines and lines starting with # are skipped. Usage: Example [--data DIR] [SCRIPT]
@@ -79,6 +80,8 @@ public class Program
 				Input.ClearTouches();
 			} else if (command == "click" && words.Length >= 2) {
 				Click(line.Substring(command.Length).Trim());
+			} else if (command == "type" && words.Length >= 3) {
+				Type(words[1], line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim());
 			} else if (command == "screen" && words.Length == 1) {
 				PrintScreen();
 			} else {
@@ -95,16 +98,36 @@ public class Program
 		return float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 
+	// "click NAME" presses the first active button of that name, "click NAME N" the N-th (cells of a list share names)
 	private static void Click(string name)
 	{
+		int nth = 1;
+		int space = name.LastIndexOf(' ');
+		if (space > 0 && int.TryParse(name.Substring(space + 1), out nth)) {
+			name = name.Substring(0, space);
+		} else {
+			nth = 1;
+		}
 		foreach (GameObject go in ActiveObjects()) {
 			tk2dUIItem item = go.GetComponent<tk2dUIItem>();
-			if (go.name == name && item != null && item.enabled) {
+			if (go.name == name && item != null && item.enabled && --nth == 0) {
 				item.Click();
 				return;
 			}
 		}
 		Console.WriteLine("error: no active button named " + name);
+	}
+
+	private static void Type(string name, string text)
+	{
+		foreach (GameObject go in ActiveObjects()) {
+			tk2dTextMesh field = go.GetComponent<tk2dTextMesh>();
+			if (go.name == name && field != null) {
+				field.text = text;
+				return;
+			}
+		}
+		Console.WriteLine("error: no active text field named " + name);
 	}
 
 	private static void PrintScreen()

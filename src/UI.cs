@@ -27,6 +27,7 @@ public class UI : MonoBehaviour {
 	public UIActiveSkillList activeSkillList;
 	public UIShopTab[] shopTabs;
 	public GameObject[] shopPages;
+	public GameObject[] skillPages;		// the shop's skill cells of each class, in Player.Type order (NONE left out)
 
 	void Awake() {
 		self = this;
@@ -90,6 +91,9 @@ public class UI : MonoBehaviour {
 	void onClickShop() {
 		AudioManager.instance.button.Play();
 		shop.SetActive(true);
+		for (int i = 0; i < skillPages.Length; ++i) {
+			skillPages[i].SetActive(i + 1 == (int)GameMap.Player.type);
+		}
 		itemList.showList();
 		activeSkillList.showList();
 		IsShownShopUI = true;

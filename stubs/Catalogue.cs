@@ -1,6 +1,16 @@
 // Stand-in for Unity's prefab and scene assets (not a Unity API): reads the prefab catalogue, every embedded
 // "Resources/*.txt" of the loaded assemblies, and builds prefabs (held outside the scene) for Resources.Load,
-// Engine.Spawn and Engine.LoadScene. Syntax: see the team contract.
+// Engine.Spawn and Engine.LoadScene. Syntax (the body of an entry is indented 2 spaces a nesting level):
+//   prefab NAME                        a prefab; body lines: layer N, tag T, active false, pos x y z, scale x y z, rot x y z,
+//     + Type field=value ...           a component and its fields or properties (any access)
+//     child NAME                       a child object (reopened if it exists), its body indented 2 more
+//       use PREFAB                     the child is a copy of that prefab
+//   template NAME                      a reusable body; $1..$9 are replaced by the arguments of
+//   prefab NAME = TEMPLATE args ...    a prefab built from it, further indented lines appended
+//   scene NAME: PREFAB, PREFAB ...     the roots of a scene
+// Values: 1.5, true, enum names (A|B for flags), text or "text with spaces", (x,y[,z]) vectors, (r,g,b[,a]) colors,
+// @. (the root) or @Child/Path references (GameObject, Transform or the component of the field's type), [a b c] arrays,
+// {field=value ...} [Serializable] class values, null. Unset object fields of game scripts get placeholder children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -230,8 +240,8 @@ namespace UnityEngine
             foreach (char c in s)
             {
                 if (c == '"') { quoted = !quoted; }
-                else if (!quoted && (c == '(' || c == '[')) { nest++; }
-                else if (!quoted && (c == ')' || c == ']')) { nest--; }
+                else if (!quoted && (c == '(' || c == '[' || c == '{')) { nest++; }
+                else if (!quoted && (c == ')' || c == ']' || c == '}')) { nest--; }
                 if ((c == ' ' || c == '\t') && !quoted && nest == 0)
                 {
                     if (sb.Length > 0) { list.Add(sb.ToString()); sb.Length = 0; }
@@ -485,7 +495,7 @@ namespace UnityEngine
         {
             if (typeof(Object).IsAssignableFrom(t) || t.IsInterface) { return true; }
             Type et = ElementType(t);
-            return et != null && (typeof(Object).IsAssignableFrom(et) || et.IsInterface);
+            return et != null && (typeof(Object).IsAssignableFrom(et) || et.IsInterface || (et.IsClass && et != typeof(string)));
         }
 
         static Type ElementType(Type t)
@@ -527,6 +537,19 @@ namespace UnityEngine
                 if (t == typeof(string)) { return Unquote(s); }
                 if (t == typeof(bool)) { return bool.Parse(s); }
                 if (t.IsEnum) { return Enum.Parse(t, s.Replace('|', ','), false); }
+                if (s.StartsWith("{") && s.EndsWith("}") && t.IsClass)
+                {
+                    // a [Serializable] class value: {field=value field=value}
+                    object o = Activator.CreateInstance(t);
+                    foreach (string pair in Tokens(s.Substring(1, s.Length - 2)))
+                    {
+                        int eq = pair.IndexOf('=');
+                        FieldInfo f = eq > 0 ? t.GetField(pair.Substring(0, eq)) : null;
+                        if (f == null) { throw new FormatException(t.Name + " has no field '" + pair + "'"); }
+                        f.SetValue(o, Convert(pair.Substring(eq + 1), f.FieldType, line, b, root));
+                    }
+                    return o;
+                }
                 if (t.IsPrimitive) { return System.Convert.ChangeType(double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture), t, CultureInfo.InvariantCulture); }
                 if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color) || t == typeof(Quaternion))
                 {

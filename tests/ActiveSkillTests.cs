@@ -54,7 +54,10 @@ public class ActiveSkillTests : PlayTestBase
         PressSkill();
         Assert.Null(player.activeSkillObject);
         Assert.Equal(skill.CoolDown, skill.LeftCoolDown);
-        Seconds(0.6f);
+        Input.SetKey(KeyCode.LeftArrow, true);
+        Seconds(0.4f);
+        Input.SetKey(KeyCode.LeftArrow, false);
+        Seconds(0.2f);
         Assert.Equal(1, ObjectPool.ObtainCount("Mine"));
 
         Monster monster = Spawn(3);

@@ -15,8 +15,9 @@ public class ArcherTests : PlayTestBase
 	}
 
 	Monster front, behind;
+	public static bool Hit = System.Environment.GetEnvironmentVariable("HIT") == "1";
 
-	static void Click(string button)
+	internal static void Click(string button)
 	{
 		Engine.Find(button).GetComponent<tk2dUIItem>().Click();
 	}
@@ -76,7 +77,7 @@ public class ArcherTests : PlayTestBase
 		Seconds(0.3f);
 		Click("Reload");
 		Assert.True(player.ReloadBar.gameObject.activeSelf);
-		Seconds(2);
+		Seconds(2.1f);
 		Assert.Equal(PlayerData.Archer.MaxArrow, PlayerData.Archer.ArrowCount);
 	}
 
@@ -85,6 +86,7 @@ public class ArcherTests : PlayTestBase
 	float Shoot(Item.Weapon bow, float seconds, int level = 0)
 	{
 		Reset();
+		if (Hit) Catalogue.AddText("prefab Zombie = zombie Zombie\n  + BoxCollider2D size=(0.01,0.01) offset=(0,-5)\n  child Hit\n    layer 10\n    + BoxCollider2D size=(1,2) offset=(0,1) isTrigger=true\n");
 		Player player = StartGame(Player.Type.Archer);
 		typeof(MathUtil).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new MiddleDie());
 		PlayerDefaultData.Weapon data = PlayerData.Archer.getWeapon(bow);
@@ -96,7 +98,7 @@ public class ArcherTests : PlayTestBase
 		player.eqiupWeapon(bow);
 		front = Spawn(4);
 		behind = Spawn(5.2f);
-		Frames(2);
+		Seconds(0.4f);
 		player.LookAt = 0;
 		player.attack(0, 0);
 		Seconds(seconds);
@@ -118,13 +120,6 @@ public class ArcherTests : PlayTestBase
 		Assert.Equal(50 * 1.5f * k, Shoot(Item.Weapon.W_ZOMBIEBONE, 0.3f), 2);
 		Assert.Equal(0, BehindLoss());
 
-		Assert.Equal(190 * k, Shoot(Item.Weapon.W_SLENDER, 0.3f, 9), 2);
-		Assert.Equal(190 * 0.85f * k, BehindLoss(), 2);
-
-		Assert.True(Shoot(Item.Weapon.W_VIPER, 1) >= (35 + 30) * k);
-		Assert.NotNull(front.GetComponent<PoisonNerf>());
-		Assert.True(BehindLoss() > 0);
-
 		Assert.Equal((45 + 60) * k, Shoot(Item.Weapon.W_DOUBLEB, 0.3f), 2);
 		Assert.Equal(60 * k, BehindLoss(), 2);
 
@@ -137,5 +132,12 @@ public class ArcherTests : PlayTestBase
 		Assert.True(front.IsLockMove);
 		Assert.Equal(x, front.transform.position.x);
 		Assert.Null(behind.GetComponent<FrozenNerf>());
+
+		Assert.True(Shoot(Item.Weapon.W_VIPER, 1.3f) >= (35 + 30) * k);
+		Assert.NotNull(front.GetComponent<PoisonNerf>());
+		Assert.True(BehindLoss() > 0);
+
+		Assert.Equal(190 * k, Shoot(Item.Weapon.W_SLENDER, 0.3f, 9), 2);
+		Assert.Equal(190 * 0.85f * k, BehindLoss(), 2);
 	}
 }

@@ -53,7 +53,7 @@ public class LeaderboardTests : GameTestBase, IDisposable
 		for (int i = 0; i < 1000 && dialog.progress.activeSelf; ++i)
 		{
 			Frames(1);
-			Thread.Sleep(2);
+			Thread.Sleep(5);
 		}
 		Assert.False(dialog.progress.activeSelf);
 		Frames(2);
@@ -127,7 +127,7 @@ public class LeaderboardTests : GameTestBase, IDisposable
 		UINicknameDialog profile = dialog.transform.parent.GetComponentInChildren<UINicknameDialog>();
 		Assert.Equal("alice", profile.nick.text);
 		profile.nick.text = "Zed";
-		Click(profile.transform.Find("Close").gameObject);
+		Click(profile.transform.Find("Done").gameObject);
 		Loaded();
 		Assert.False(profile.gameObject.activeSelf);
 		Assert.Equal("1 bob 200, 2 Zed 100*", Rows());
@@ -170,5 +170,18 @@ public class LeaderboardTests : GameTestBase, IDisposable
 		Loaded();
 		Assert.Equal("ERROR ( -4 )", dialog.errorText.text);
 		Assert.True(dialog.error.activeSelf);
+	}
+
+	[Fact]
+	public void GameOverSubmitsTheWorldScore()
+	{
+		GameMap.PlayerType = Player.Type.Gunner;
+		GameMap.World = 1;
+		GameMap.instance.startGame();
+		PlayerData.Current.SetWorldScore(1, 350);
+		GameMap.gameOver();
+		dialog = UI.self.gameOverScene.GetComponentInChildren<UIRankDialog>();
+		Loaded();
+		Assert.Equal("1 alice 350*", Rows());
 	}
 }

@@ -127,7 +127,7 @@ public class MonsterTests : WatchedGameTest
 		Assert.Equal(55, CoinsOnMap());
 		Assert.True(Engine.Find("BloodLarge(Clone)") == null);
 		Input.SetKey(KeyCode.RightArrow, true);
-		for (int i = 0; i < 75; i++) { Frames(1); string d = "t" + i + " p" + GameMap.Player.transform.position.x.ToString("0.0") + ":"; foreach (Gold g in GameMap.instance.GetComponentsInChildren<Gold>()) d += " " + g.value + "@" + g.transform.position.x.ToString("0.0") + "/" + g.transform.position.y.ToString("0.0") + (g.collider2D.enabled ? "" : "x"); Console.WriteLine(d); }
+		Seconds(1.5f);
 		Input.SetKey(KeyCode.RightArrow, false);
 		Input.SetKey(KeyCode.LeftArrow, true);
 		Seconds(3);
