@@ -177,6 +177,7 @@ public class PlayerData
 
 		PlayerData.Gunner.saveToDB();
 		PlayerData.Archer.saveToDB();
+		PlayerData.Wizard.saveToDB();
 			
 		DB.save();
 	}
@@ -190,6 +191,7 @@ public class PlayerData
 		
 		Gunner.loadFromDB();
 		Archer.loadFromDB();
+		Wizard.loadFromDB();
 
 		var pStr = UserData.GetShareStr("continue_player");
 		if (pStr != null) {

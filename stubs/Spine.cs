@@ -2,6 +2,8 @@
 // (and this game's local RemoveAllEvents), SkeletonRenderer and SkeletonAnimation. There is no skeleton data: every
 // animation is a blank placeholder lasting PlaceholderDuration seconds of game time. A looping one raises Complete at
 // the end of each cycle; a non-looping one raises Complete then End when it reaches its end, and stops.
+// The children of a skeleton's object are its attachments: each is shown only while the animation of its name plays
+// (e.g. a monster's weapon collider in a child "attack" swings out with the attack).
 using UnityEngine;
 
 namespace Spine
@@ -135,6 +137,13 @@ public class SkeletonAnimation : SkeletonRenderer
 	{
 		if (state != null) {
 			state.Update(Time.deltaTime);
+		}
+		string playing = state != null ? state.CurrentAnimation : null;
+		for (int i = 0; i < transform.childCount; ++i) {
+			GameObject attachment = transform.GetChild(i).gameObject;
+			if (attachment.activeSelf != (attachment.name == playing)) {
+				attachment.SetActive(attachment.name == playing);
+			}
 		}
 	}
 }

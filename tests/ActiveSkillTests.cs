@@ -6,12 +6,11 @@ public class ActiveSkillTests : PlayTestBase
 {
     static UIActionSkill PressSkill()
     {
-        UIActionSkill button = Engine.Find("Skill").GetComponent<UIActionSkill>();
-        button.GetComponent<tk2dUIItem>().Click();
-        return button;
+        Click("Skill");
+        return Engine.Find("Skill").GetComponent<UIActionSkill>();
     }
 
-    // the hurt one arrow, mine or grenade of that damage does to a monster hit in the body
+    // what one hit of that damage takes from a monster, off the head
     static float Hurt(Monster monster, float damage)
     {
         return damage * PlayerData.Current.Power * (1 - monster.def / 100f);

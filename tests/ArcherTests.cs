@@ -15,7 +15,6 @@ public class ArcherTests : PlayTestBase
 	}
 
 	Monster front, behind;
-	public static bool Hit = System.Environment.GetEnvironmentVariable("HIT") == "1";
 
 	internal static void Click(string button)
 	{
@@ -86,7 +85,6 @@ public class ArcherTests : PlayTestBase
 	float Shoot(Item.Weapon bow, float seconds, int level = 0)
 	{
 		Reset();
-		if (Hit) Catalogue.AddText("prefab Zombie = zombie Zombie\n  + BoxCollider2D size=(0.01,0.01) offset=(0,-5)\n  child Hit\n    layer 10\n    + BoxCollider2D size=(1,2) offset=(0,1) isTrigger=true\n");
 		Player player = StartGame(Player.Type.Archer);
 		typeof(MathUtil).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new MiddleDie());
 		PlayerDefaultData.Weapon data = PlayerData.Archer.getWeapon(bow);
@@ -110,34 +108,52 @@ public class ArcherTests : PlayTestBase
 		return behind.hp - HP(behind);
 	}
 
+	// what a zombie keeps of a hit after its defence
+	float K()
+	{
+		return 1 - front.def / 100f;
+	}
+
 	[Fact]
 	public void EachBowsArrowDoesItsOwnHarm()
 	{
-		float k = Shoot(Item.Weapon.W_WOODENBOW, 0.3f) / 35;
-		Assert.True(k > 0.5f);
+		float plain = Shoot(Item.Weapon.W_WOODENBOW, 0.3f);
+		float k = K();
+		Assert.Equal(35 * k, plain, 2);
 		Assert.Equal(0, BehindLoss());
 
+		// zombie critical
 		Assert.Equal(50 * 1.5f * k, Shoot(Item.Weapon.W_ZOMBIEBONE, 0.3f), 2);
 		Assert.Equal(0, BehindLoss());
 
+		// the arrow, then a BazookaExplosion of the "bomb" value over both
 		Assert.Equal((45 + 60) * k, Shoot(Item.Weapon.W_DOUBLEB, 0.3f), 2);
 		Assert.Equal(60 * k, BehindLoss(), 2);
 
+		// the arrow, then a FireArrowExplosion of the "fire arrow" value over both
 		Assert.Equal((80 + 80) * k, Shoot(Item.Weapon.W_DRAGONTOOTH, 0.3f), 2);
 		Assert.Equal(80 * k, BehindLoss(), 2);
 
+		// the IceCloud (0.6 around the hit) freezes the front one only
 		Assert.Equal(20 * k, Shoot(Item.Weapon.W_FROZENBOW, 0.3f), 2);
 		float x = front.transform.position.x;
 		Seconds(0.5f);
 		Assert.True(front.IsLockMove);
 		Assert.Equal(x, front.transform.position.x);
 		Assert.Null(behind.GetComponent<FrozenNerf>());
+	}
 
-		Assert.True(Shoot(Item.Weapon.W_VIPER, 1.3f) >= (35 + 30) * k);
+	[Fact]
+	public void PoisonAndPiercingArrowsHurtByTheirHitToo()
+	{
+		// the arrow poisons the front one (10 a tick of 0.25 s), the PoisonCloud both
+		Assert.True(Shoot(Item.Weapon.W_VIPER, 1.3f) >= (35 + 30) * K());
 		Assert.NotNull(front.GetComponent<PoisonNerf>());
 		Assert.True(BehindLoss() > 0);
 
-		Assert.Equal(190 * k, Shoot(Item.Weapon.W_SLENDER, 0.3f, 9), 2);
-		Assert.Equal(190 * 0.85f * k, BehindLoss(), 2);
+		// a piercing chance of 0.7: the arrow goes on and hurts the one behind at 85 %
+		float pierced = Shoot(Item.Weapon.W_SLENDER, 0.3f, 9);
+		Assert.Equal(190 * K(), pierced, 2);
+		Assert.Equal(190 * 0.85f * K(), BehindLoss(), 2);
 	}
 }

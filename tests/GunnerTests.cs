@@ -1,26 +1,10 @@
-using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// A game started as the program starts it, monsters placed by hand, and stderr watched for exceptions.
-public abstract class PlayTestBase : GameTestBase, IDisposable
+// A game started as the program starts it (the HUD, the pool, the wave), monsters placed by hand.
+public abstract class PlayTestBase : WatchedGameTest
 {
-    readonly StringWriter errors = new StringWriter();
-    readonly TextWriter stderr = Console.Error;
-
-    protected PlayTestBase()
-    {
-        Console.SetError(errors);
-    }
-
-    public void Dispose()
-    {
-        Console.SetError(stderr);
-        Assert.DoesNotContain("Exception", errors.ToString());
-    }
-
     protected Player StartGame(Player.Type type)
     {
         PlayerData.instance();
@@ -42,6 +26,11 @@ public abstract class PlayTestBase : GameTestBase, IDisposable
     protected static float HP(Monster monster)
     {
         return (float)typeof(Monster).GetField("curHP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monster);
+    }
+
+    protected static void Click(string button)
+    {
+        Engine.Find(button).GetComponent<tk2dUIItem>().Click();
     }
 }
 
@@ -70,6 +59,11 @@ public class GunnerTests : PlayTestBase
         player.attack(0, 0);
         Assert.Equal(10, gun.CurBullet);
         Assert.Equal(hit, HP(monster));
+
+        Seconds(0.3f);
+        player.LookAt = 0;
+        player.attack(0, 0);
+        Assert.True(HP(monster) < hit);
     }
 
     [Fact]
@@ -140,8 +134,4 @@ public class GunnerTests : PlayTestBase
         Assert.True(HP(near) < hit);
     }
 
-    static void Click(string name)
-    {
-        Engine.Find(name).GetComponent<tk2dUIItem>().Click();
-    }
 }

@@ -59,7 +59,7 @@ public class MonsterTests : WatchedGameTest
 	}
 
 	[Fact]
-	public void EveryKindComesOutAndAttacksThePlayer()
+	public void EveryKindComesOutAttacksAndDies()
 	{
 		Player player = GameMap.Player;
 		foreach (string kind in Enum.GetNames(typeof(MonsterEnum.Kind)))
@@ -79,8 +79,11 @@ public class MonsterTests : WatchedGameTest
 			Assert.True(attacked, kind);
 			Assert.Equal(180f, monster.transform.eulerAngles.y);
 			Assert.True(!monster.UseGravity || monster.IsGround, kind + " in the air");
-			monster.release();
-			GameMap.deadMonster(monster);
+			int gold = CoinsOnMap() + PlayerData.Gold;
+			monster.damaged(monster.bodyCollider[0], 1000000);
+			for (int i = 0; i < 150 && monster.gameObject.activeSelf; ++i) Frames(1);
+			Assert.False(monster.gameObject.activeSelf, kind);
+			Assert.True(CoinsOnMap() + PlayerData.Gold > gold, kind);
 			for (UnityEngine.Object ball; (ball = UnityEngine.Object.FindObjectOfType(typeof(FireBallForMonster))) != null; ) ObjectPool.Release(((Component)ball).gameObject);
 		}
 	}
@@ -141,6 +144,16 @@ public class MonsterTests : WatchedGameTest
 		int max = PlayerData.Current.MaxHP;
 		for (int i = 0; i < 100 && GameMap.Player.HP == max; ++i) Frames(1);
 		Assert.Equal(max - 10, GameMap.Player.HP);
+	}
+
+	[Fact]
+	public void AnArmedMonsterHurtsAStandingPlayerWithEachSwing()
+	{
+		Monster hammer = Spawn("HammerZombie", 4);
+		int max = PlayerData.Current.MaxHP;
+		Seconds(6);
+		int swing = (int)(hammer.atk * 1.25f / PlayerData.Current.Defense);
+		Assert.True(GameMap.Player.HP < max - swing, "more than one swing landed (recovery gives back a little)");
 	}
 
 	[Fact]

@@ -39,6 +39,7 @@ public class SaveDataTests : GameTestBase
         archer.getActiveSkill(Item.Skill.S_A_STRAFE).setSkillLevel("damage", 2);
         PlayerData.Archer.ArrowCount = 17;
         PlayerData.Gunner.getWeapon(Item.Weapon.W_DP24).Have = true;
+        PlayerData.Wizard.Unlock = true;
         PlayerData.SetMaxWave(3, 12);
         GameMap.World = 3;
         GameMap.Wave = 7;
@@ -63,6 +64,7 @@ public class SaveDataTests : GameTestBase
         Assert.Equal(2, archer.getActiveSkill(Item.Skill.S_A_STRAFE).getSkillLevel("damage"));
         Assert.Equal(17, PlayerData.Archer.ArrowCount);
         Assert.True(PlayerData.Gunner.getWeapon(Item.Weapon.W_DP24).Have);
+        Assert.True(PlayerData.Wizard.Unlock);
         Assert.Equal(12, PlayerData.GetMaxWave(3));
         // the continue point: world, wave and class
         Assert.True(PlayerData.hasContinueData());

@@ -16,7 +16,7 @@ public class WizardTests : PlayTestBase
 		ArcherTests.Click("Spell1");
 		Assert.Equal(1, ObjectPool.ObtainCount("FireBall"));
 		Seconds(0.5f);
-		Assert.Equal(monster.hp - 30 * 0.95f, HP(monster), 2);
+		Assert.Equal(monster.hp - 30 * (1 - monster.def / 100f), HP(monster), 2);
 		Assert.Equal(0, ObjectPool.ObtainCount("FireBall"));
 
 		ArcherTests.Click("Spell1");
