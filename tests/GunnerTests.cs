@@ -50,7 +50,7 @@ public class GunnerTests : PlayTestBase
 
         player.attack(0, 0);
         float hit = HP(monster);
-        Assert.True(hit < 100);
+        Assert.True(hit < monster.hp);
         player.attack(0, 0);
         Assert.Equal(11, gun.CurBullet);
 
@@ -116,7 +116,7 @@ public class GunnerTests : PlayTestBase
         player.attack(0, 0);
         Seconds(0.8f);
         float hit = HP(far);
-        Assert.True(hit < 100);
+        Assert.True(hit < far.hp);
         Assert.Equal(hit, HP(near));
         Seconds(0.9f);
         Assert.True(HP(far) < hit);
@@ -133,5 +133,4 @@ public class GunnerTests : PlayTestBase
         Assert.True(HP(far) < hit);
         Assert.True(HP(near) < hit);
     }
-
 }
