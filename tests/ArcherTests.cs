@@ -5,21 +5,7 @@ using Xunit;
 // Issue 7: the archer aims, shoots, reloads, swaps; each bow's arrow does its own harm.
 public class ArcherTests : PlayTestBase
 {
-	// a die that always rolls the middle: no critical hit, no double shot, a chance of 0.5 or more comes true
-	class MiddleDie : System.Random
-	{
-		protected override double Sample()
-		{
-			return 0.5;
-		}
-	}
-
 	Monster front, behind;
-
-	internal static void Click(string button)
-	{
-		Engine.Find(button).GetComponent<tk2dUIItem>().Click();
-	}
 
 	[Fact]
 	public void AFingerAndTheJoystickAimArrowsThatHurtMonsters()
@@ -86,7 +72,7 @@ public class ArcherTests : PlayTestBase
 	{
 		Reset();
 		Player player = StartGame(Player.Type.Archer);
-		typeof(MathUtil).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new MiddleDie());
+		RollTheMiddle();
 		PlayerDefaultData.Weapon data = PlayerData.Archer.getWeapon(bow);
 		data.Have = true;
 		foreach (WeaponBase.Spec spec in data.upgrades)

@@ -8,14 +8,32 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a clean engine, its own data folder and the game's static state cleared.
-public abstract class GameTestBase
+// Each test starts from a clean engine, its own data folder and the game's static state cleared. It also fails when
+// anything was logged as an exception or an error while it ran (game messages only log them, as Unity does).
+public abstract class GameTestBase : IDisposable
 {
     protected string DataDir;
+    readonly StringWriter log = new StringWriter();
+    readonly TextWriter stderr = Console.Error;
 
     protected GameTestBase()
     {
+        Console.SetError(log);
         Reset();
+    }
+
+    public virtual void Dispose()
+    {
+        Console.SetError(stderr);
+        Assert.DoesNotMatch("Exception|Error", TakeLog());
+    }
+
+    // what was logged so far, which the test then expects
+    protected string TakeLog()
+    {
+        string text = log.ToString();
+        log.GetStringBuilder().Clear();
+        return text;
     }
 
     protected void Reset()
@@ -82,5 +100,61 @@ public abstract class GameTestBase
     protected void Seconds(float seconds)
     {
         Engine.Run(seconds);
+    }
+}
+
+// A game started as the program starts it (the HUD, the pool, the wave), monsters placed by hand.
+public abstract class PlayTestBase : GameTestBase
+{
+    protected Player StartGame(Player.Type type)
+    {
+        PlayerData.instance();
+        Engine.LoadScene("Main");
+        GameMap.PlayerType = type;
+        GameMap.instance.startGame();
+        Seconds(0.5f);
+        return GameMap.Player;
+    }
+
+    protected static Monster Spawn(float x)
+    {
+        GameObject go = ObjectPool.Obtain("Zombie");
+        go.transform.parent = GameMap.instance.transform;
+        go.transform.position = new Vector3(x, -3, 0);
+        return go.GetComponent<Monster>();
+    }
+
+    protected static float HP(Monster monster)
+    {
+        return (float)typeof(Monster).GetField("curHP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monster);
+    }
+
+    protected static void Click(string button)
+    {
+        Engine.Find(button).GetComponent<tk2dUIItem>().Click();
+    }
+
+    protected static int CoinsOnMap()
+    {
+        int sum = 0;
+        foreach (Gold gold in GameMap.instance.GetComponentsInChildren<Gold>())
+        {
+            sum += gold.collider2D.enabled ? int.Parse(gold.value) : 0;
+        }
+        return sum;
+    }
+
+    // the game's dice always roll the middle: no critical hit, no double shot, a chance of 0.5 or more comes true
+    protected static void RollTheMiddle()
+    {
+        typeof(MathUtil).GetField("rand", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new MiddleDie());
+    }
+
+    class MiddleDie : System.Random
+    {
+        protected override double Sample()
+        {
+            return 0.5;
+        }
     }
 }

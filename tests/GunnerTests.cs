@@ -2,38 +2,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// A game started as the program starts it (the HUD, the pool, the wave), monsters placed by hand.
-public abstract class PlayTestBase : WatchedGameTest
-{
-    protected Player StartGame(Player.Type type)
-    {
-        PlayerData.instance();
-        Engine.LoadScene("Main");
-        GameMap.PlayerType = type;
-        GameMap.instance.startGame();
-        Seconds(0.5f);
-        return GameMap.Player;
-    }
-
-    protected static Monster Spawn(float x)
-    {
-        GameObject go = ObjectPool.Obtain("Zombie");
-        go.transform.parent = GameMap.instance.transform;
-        go.transform.position = new Vector3(x, -3, 0);
-        return go.GetComponent<Monster>();
-    }
-
-    protected static float HP(Monster monster)
-    {
-        return (float)typeof(Monster).GetField("curHP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monster);
-    }
-
-    protected static void Click(string button)
-    {
-        Engine.Find(button).GetComponent<tk2dUIItem>().Click();
-    }
-}
-
 // Issue 8: the gunner fires, reloads and swaps.
 public class GunnerTests : PlayTestBase
 {

@@ -7,18 +7,15 @@ using UnityEngine;
 using Xunit;
 
 // The rank dialog of the Main scene against the leaderboard server stand-in on a free loopback port.
-public class LeaderboardTests : GameTestBase, IDisposable
+public class LeaderboardTests : GameTestBase
 {
 	LeaderboardServer server = new LeaderboardServer(0);
 	DateTime now = new DateTime(2024, 1, 3, 12, 0, 0);   // a Wednesday: the weekly reset is 4.5 days away
 	UIRankDialog dialog;
 	HttpClient http = new HttpClient();
-	StringWriter log = new StringWriter();
-	TextWriter stderr = Console.Error;
 
 	public LeaderboardTests()
 	{
-		Console.SetError(log);
 		server.Clock = Now;
 		server.Start();
 		Environment.SetEnvironmentVariable("LEADERBOARD_URL", server.Url);
@@ -28,12 +25,11 @@ public class LeaderboardTests : GameTestBase, IDisposable
 		dialog = UI.self.rankDialog;
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		server.Stop();
 		Environment.SetEnvironmentVariable("LEADERBOARD_URL", null);
-		Console.SetError(stderr);
-		Assert.DoesNotContain("Exception", log.ToString());
+		base.Dispose();
 	}
 
 	DateTime Now()

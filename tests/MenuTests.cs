@@ -4,23 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The game as the host runs it: a save left by an earlier run, the splash, the real buttons pressed by name.
-// A test also fails when a frame logged an exception.
-public abstract class UITestBase : GameTestBase, IDisposable
+public abstract class UITestBase : GameTestBase
 {
-	readonly StringWriter log = new StringWriter();
-	readonly TextWriter stderr = Console.Error;
-
-	protected UITestBase()
-	{
-		Console.SetError(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-		Assert.DoesNotContain("Exception", log.ToString());
-	}
-
 	protected void Launch(string save)
 	{
 		if (save != null) {

@@ -4,36 +4,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Fails a test when anything was logged as an exception or an error while it ran (game messages only log them).
-public abstract class WatchedGameTest : GameTestBase, IDisposable
-{
-	StringWriter log = new StringWriter();
-	TextWriter stderr = Console.Error;
-
-	protected WatchedGameTest()
-	{
-		Console.SetError(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetError(stderr);
-		Assert.DoesNotMatch("Exception|Error", log.ToString());
-	}
-
-	protected static int CoinsOnMap()
-	{
-		int sum = 0;
-		foreach (Gold gold in GameMap.instance.GetComponentsInChildren<Gold>())
-		{
-			sum += gold.collider2D.enabled ? int.Parse(gold.value) : 0;
-		}
-		return sum;
-	}
-}
-
 // Monsters on the map with a standing archer, no waves: spawned from the pool as MonsterPop does.
-public class MonsterTests : WatchedGameTest
+public class MonsterTests : PlayTestBase
 {
 	public MonsterTests()
 	{
@@ -51,11 +23,6 @@ public class MonsterTests : WatchedGameTest
 		go.transform.parent = GameMap.instance.transform;
 		go.transform.localPosition = new Vector3(x, go.transform.localPosition.y, 0);
 		return go.GetComponent<Monster>();
-	}
-
-	static float HP(Monster monster)
-	{
-		return (float)typeof(Monster).GetField("curHP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monster);
 	}
 
 	[Fact]

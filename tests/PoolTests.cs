@@ -35,5 +35,6 @@ public class PoolTests : GameTestBase
         bullet.SetActive(false);
         Assert.Same(bullet, ObjectPool.Obtain("DP24Bullet"));
         Assert.Null(ObjectPool.Obtain("NoSuchPrefab"));
+        Assert.Contains("no prefab NoSuchPrefab", TakeLog());
     }
 }

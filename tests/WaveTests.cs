@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Games in a world from the Main scene: waves generated, spawned by MonsterPop and cleared by killing every monster.
-public class WaveTests : WatchedGameTest
+public class WaveTests : PlayTestBase
 {
 	HashSet<string> kinds = new HashSet<string>();
 	HashSet<float> sides = new HashSet<float>();
@@ -25,11 +25,6 @@ public class WaveTests : WatchedGameTest
 		GameMap.PlayerType = Player.Type.Archer;
 		UIManager.showSelectController(UI.self.transform, true);
 		Click("TypeA");
-	}
-
-	static void Click(string name)
-	{
-		Engine.Find(name).GetComponent<tk2dUIItem>().Click();
 	}
 
 	// body hits kill every monster as it comes, until the wave is over; each is of a kind the world's gen info registered

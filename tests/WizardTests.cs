@@ -12,17 +12,17 @@ public class WizardTests : PlayTestBase
 		player.LookAt = 0;
 		Seconds(0.2f);
 
-		ArcherTests.Click("Spell1");
-		ArcherTests.Click("Spell1");
+		Click("Spell1");
+		Click("Spell1");
 		Assert.Equal(1, ObjectPool.ObtainCount("FireBall"));
 		Seconds(0.5f);
 		Assert.Equal(monster.hp - 30 * (1 - monster.def / 100f), HP(monster), 2);
 		Assert.Equal(0, ObjectPool.ObtainCount("FireBall"));
 
-		ArcherTests.Click("Spell1");
+		Click("Spell1");
 		Assert.Equal(0, ObjectPool.ObtainCount("FireBall"));
 		Seconds(0.6f);
-		ArcherTests.Click("Spell1");
+		Click("Spell1");
 		Assert.Equal(1, ObjectPool.ObtainCount("FireBall"));
 	}
 
@@ -34,7 +34,7 @@ public class WizardTests : PlayTestBase
 		Monster monster = Spawn(5);
 		Seconds(0.2f);
 
-		ArcherTests.Click("Spell3");
+		Click("Spell3");
 		Seconds(0.3f);
 		Assert.Equal(0, ObjectPool.ObtainCount("LightningArrow"));
 		Assert.Equal(Item.Magic.M_LIGHTNINGARROW, PlayerData.Wizard.ActivateMagic.Type);
