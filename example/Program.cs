@@ -135,7 +135,8 @@ public class Program
 		List<GameObject> objects = ActiveObjects();
 		foreach (GameObject go in objects) {
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
-			if (text != null && text.enabled) {
+			// a blank or fully faded text shows nothing
+			if (text != null && text.enabled && text.color.a > 0 && text.text != null && text.text.Trim().Length > 0) {
 				Console.WriteLine("  " + go.name + ": " + VisibleText(text.text));
 			}
 		}
@@ -150,7 +151,9 @@ public class Program
 			return;
 		}
 		string weapon = "none";
-		if (player.Weapon != null) {
+		if (player.Weapon is Bow) {
+			weapon = player.Weapon.Type + " arrows " + PlayerData.Archer.ArrowCount + "/" + PlayerData.Archer.ArrowMaxCount;
+		} else if (player.Weapon != null) {
 			weapon = player.Weapon.Type + " " + player.Weapon.CurBullet + "/" + player.Weapon.MaxBullet;
 		}
 		Console.WriteLine("  player " + player.type + " hp " + player.HP + " at " + Position(player.transform) + " weapon " + weapon);
