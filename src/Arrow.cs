@@ -60,8 +60,6 @@ public class Arrow : MonoBehaviour, IPoolItem
 					onDamage(hitMonster,hitsObject.collider);
 				}
 
-				velocity = new Vector3(velocity.x,0f,0f);
-				moving = false;
 				ObjectPool.Release(gameObject);
 				return;
 			}

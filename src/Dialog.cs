@@ -16,12 +16,8 @@ public class Dialog : MonoBehaviour {
 	}
 
 	public void setMessage(string title, string message) {
-		if (titleText != null) {
-			titleText.text = title;
-		}
-		if (messageText != null) {
-			messageText.text = message;
-		}
+		titleText.text = title;
+		messageText.text = message;
 	}
 
 	public void setCallback(Action onYes, Action onNo) {
@@ -30,16 +26,14 @@ public class Dialog : MonoBehaviour {
 	}
 
 	protected virtual void onClickYes(GameObject obj) {
-		Action callback = onYes;
-		AudioManager.instance.button.Play();
-		onClickClose(obj);
-		if (callback != null) {
-			callback();
-		}
+		answer(onYes, obj);
 	}
 
-	protected virtual void onClickNo(GameObject obj) {
-		Action callback = onNo;
+	protected void onClickNo(GameObject obj) {
+		answer(onNo, obj);
+	}
+
+	void answer(Action callback, GameObject obj) {
 		AudioManager.instance.button.Play();
 		onClickClose(obj);
 		if (callback != null) {

@@ -11,8 +11,6 @@ public class FrozenNerf : MonoBehaviour, IBuff
 	public void init()
 	{
 		monster = GetComponent<Monster>();
-		time = 0f;
-		tickTime = 0f;
 		monster.IsLockMove = true;
 	}
 
@@ -53,10 +51,7 @@ public class FrozenNerf : MonoBehaviour, IBuff
 
 	public void remove()
 	{
-		if (monster != null)
-		{
-			monster.IsLockMove = false;
-		}
+		monster.IsLockMove = false;
 
 		Destroy(this);
 	}

@@ -18,10 +18,7 @@ public class GameMap : MonoBehaviour {
 	public static float RightWallX = 12f;
 
 	static Player player;
-	static int world = 0;
 	static int wave = 1;
-	static bool isPause;
-	static bool isSkipMode;
 	static bool isPlaying;
 	static List<Monster> monsters = new List<Monster>();
 
@@ -58,7 +55,7 @@ public class GameMap : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 
-		if (isPause) {
+		if (IsPause) {
 			return;
 		}
 
@@ -71,6 +68,10 @@ public class GameMap : MonoBehaviour {
 	public void startGame() {
 		clear();
 
+		// a continue point converted from an old save has no last class: ContinuePlayer gives its class (the gunner's)
+		if (PlayerType == Player.Type.NONE) {
+			PlayerType = PlayerData.ContinuePlayer();
+		}
 		PlayerData.LastPlayPlayer = PlayerType;
 
 		GameObject playerObject = ObjectPool.Obtain("Player" + PlayerType);
@@ -79,7 +80,7 @@ public class GameMap : MonoBehaviour {
 
 		if (gameStartType == "continue") {
 			PlayerData.Current.Score = PlayerData.Current.WaveScore;
-			PlayerData.Current.SetWorldScore(world, PlayerData.Current.Score);
+			PlayerData.Current.SetWorldScore(World, PlayerData.Current.Score);
 			player.eqiupWeapon(PlayerData.Current.MainWeapon);
 		}
 		else {
@@ -105,7 +106,7 @@ public class GameMap : MonoBehaviour {
 
 	void startWave() {
 		isPlaying = false;
-		isSkipMode = false;
+		IsSkipMode = false;
 		generator.clear();
 
 		UI.self.wave.gameObject.SetActive(true);
@@ -120,8 +121,8 @@ public class GameMap : MonoBehaviour {
 	void clearWave() {
 		isPlaying = false;
 
-		if (PlayerData.GetMaxWave(world) < wave) {
-			PlayerData.SetMaxWave(world, wave);
+		if (PlayerData.GetMaxWave(World) < wave) {
+			PlayerData.SetMaxWave(World, wave);
 		}
 
 		if (wave >= LAST_WAVE) {
@@ -138,11 +139,11 @@ public class GameMap : MonoBehaviour {
 	}
 
 	void missionComplete() {
-		isPause = true;
+		IsPause = true;
 		hideTutorial();
 
-		PlayerData.Current.Score += PlayerData.Current.Heart * Define.Worlds[world].BonusScore;
-		PlayerData.Current.SetWorldScore(world, PlayerData.Current.Score);
+		PlayerData.Current.Score += PlayerData.Current.Heart * Define.Worlds[World].BonusScore;
+		PlayerData.Current.SetWorldScore(World, PlayerData.Current.Score);
 		PlayerData.removeContinueData();
 
 		UI.self.missionCompleteScene.gameObject.SetActive(true);
@@ -159,8 +160,8 @@ public class GameMap : MonoBehaviour {
 	// the game is left (back to the main menu): everything spawned on the map goes back to the pool
 	public void clear() {
 		isPlaying = false;
-		isPause = false;
-		isSkipMode = false;
+		IsPause = false;
+		IsSkipMode = false;
 		isShownTutorial = false;
 
 		if (generator != null) {
@@ -202,8 +203,8 @@ public class GameMap : MonoBehaviour {
 	}
 
 	public static int World {
-		get { return world; }
-		set { world = value; }
+		get;
+		set;
 	}
 
 	public static int Wave {
@@ -220,13 +221,13 @@ public class GameMap : MonoBehaviour {
 	}
 
 	public static bool IsPause {
-		get { return isPause; }
-		set { isPause = value; }
+		get;
+		set;
 	}
 
 	public static bool IsSkipMode {
-		get { return isSkipMode; }
-		set { isSkipMode = value; }
+		get;
+		set;
 	}
 
 	public static void registPlayer(Player p) {
@@ -260,7 +261,7 @@ public class GameMap : MonoBehaviour {
 	// the player died with no heart left
 	public static void gameOver() {
 		isPlaying = false;
-		isPause = true;
+		IsPause = true;
 		instance.hideTutorial();
 
 		PlayerData.removeContinueData();

@@ -11,7 +11,6 @@ public class JoystickCircle : MonoBehaviour
 	protected Vector2 revisionPos;
 
 	private bool isDown;
-	private float angleZ;
 	private Vector2 touchPos;
 
 	void Awake()
@@ -115,14 +114,7 @@ public class JoystickCircle : MonoBehaviour
 
 	public float AngleZ
 	{
-		get
-		{
-			return angleZ;
-		}
-
-		set
-		{
-			angleZ = value;
-		}
+		get;
+		set;
 	}
 }

@@ -35,15 +35,7 @@ public class PlayerWizard : Player
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.parent = null;
 
-		Vector3 dir = MathUtil.angleToPosition(LookAt, MAGIC_SPEED);
-
-		// the weapon is turned 180 around y when it aims to the player's back (see LookAt, Bow.shotArrow)
-		float rotate = Mathf.RoundToInt(weaponTranfrom.localEulerAngles.y) % 360;
-
-		if ((transform.localEulerAngles.y == 0) == (rotate != 0))
-		{
-			dir = new Vector3(-dir.x, dir.y, 0);
-		}
+		Vector3 dir = weapon.getLookAtDir(0) * MAGIC_SPEED;
 
 		MagicBall ball = obj.GetComponent<MagicBall>();
 		ball.velocity = dir;
@@ -61,9 +53,11 @@ public class PlayerWizard : Player
 	{
 		base.onFixedUpdate(elipseTime);
 
-		for (int i = 0; PlayerData.Wizard.getMagic(i) != null; ++i)
+		PlayerDefaultData.Magic[] magics = PlayerData.Wizard.magics;
+
+		for (int i = 0; i < magics.Length; ++i)
 		{
-			PlayerDefaultData.Magic data = PlayerData.Wizard.getMagic(i);
+			PlayerDefaultData.Magic data = magics[i];
 
 			data.LeftCoolTime = data.LeftCoolTime > elipseTime ? data.LeftCoolTime - elipseTime : 0;
 		}

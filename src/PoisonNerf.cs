@@ -12,8 +12,6 @@ public class PoisonNerf : MonoBehaviour, IBuff
 	public void init()
 	{
 		monster = GetComponent<Monster>();
-		time = 0f;
-		tickTime = 0f;
 	}
 
 	// (re)arms the poison for that many seconds from now
@@ -44,7 +42,7 @@ public class PoisonNerf : MonoBehaviour, IBuff
 		time += Time.deltaTime;
 		tickTime += Time.deltaTime;
 
-		if (tick > 0 && tickTime >= tick)
+		if (tickTime >= tick)
 		{
 			tickTime -= tick;
 			monster.damaged(collider2D, value, 0f);

@@ -152,7 +152,7 @@ public class ShopWeapon : MonoBehaviour
         if (weapon.Price <= PlayerData.Gold)
         {
             dialog = UIManager.showDialog(UICamera.Camera.transform.GetChild(0), "BUY", "are you sure want to\n" +
-            "^c0AFFBUY ^cFB0F" + weapon.name.ToUpper() + " ^cFFFF?", onBuyYes, onBuyNo);
+            "^c0AFFBUY ^cFB0F" + weapon.name.ToUpper() + " ^cFFFF?", onBuyYes);
         }
         else
         {
@@ -174,7 +174,7 @@ public class ShopWeapon : MonoBehaviour
         else if (spec.Price <= PlayerData.Gold)
         {
             dialog = UIManager.showDialog(UICamera.Camera.transform.GetChild(0), "UPGRADE", "are you sure want to\n" +
-            "^c0AFFUPGRADE ^cFB0F" + weapon.name.ToUpper() + " ^cFFFF?", onUpgradeYes, onUpgradeNo);
+            "^c0AFFUPGRADE ^cFB0F" + weapon.name.ToUpper() + " ^cFFFF?", onUpgradeYes);
         }
         else
         {
@@ -197,10 +197,6 @@ public class ShopWeapon : MonoBehaviour
         PlayerData.update();
     }
 
-    void onBuyNo()
-    {
-    }
-
     void onUpgradeYes()
     {
         WeaponBase.Spec spec = upgradeSpec();
@@ -210,11 +206,6 @@ public class ShopWeapon : MonoBehaviour
         PlayerData.Gold -= spec.Price;
 
         spec.Level = spec.Level + 1;
-
-        if (weapon.onUpgrade != null)
-        {
-            weapon.onUpgrade();
-        }
 
         // the equipped weapon takes the new level at once
         Gun gun = GameMap.Player.Weapon as Gun;
@@ -226,9 +217,5 @@ public class ShopWeapon : MonoBehaviour
         refresh();
 
         PlayerData.update();
-    }
-
-    void onUpgradeNo()
-    {
     }
 }

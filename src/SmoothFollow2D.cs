@@ -7,10 +7,6 @@ public class SmoothFollow2D : MonoBehaviour
 
 	private static SmoothFollow2D self;
 
-	// followed on x and y when set; the camera keeps its own z
-	public Transform target;
-	public float smooth = 5f;
-
 	private Vector3 position;
 	private float shakeTime;
 
@@ -22,21 +18,9 @@ public class SmoothFollow2D : MonoBehaviour
 
 	void Update()
 	{
-		if (target == null && shakeTime <= 0)
+		if (shakeTime <= 0)
 		{
 			return;
-		}
-
-		if (target != null)
-		{
-			float rate = smooth * Time.deltaTime;
-
-			if (rate > 1)
-			{
-				rate = 1;
-			}
-
-			position = new Vector3(position.x + (target.position.x - position.x) * rate, position.y + (target.position.y - position.y) * rate, position.z);
 		}
 
 		shakeTime -= Time.deltaTime;

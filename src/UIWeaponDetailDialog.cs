@@ -1,22 +1,15 @@
 using UnityEngine;
 
-// The weapon detail popup (UIManager.showWeaponDialogDialog): name, icon, explanation and the level of each upgrade.
+// The weapon detail popup (UIManager.showWeaponDialogDialog): name, icon and the level of each upgrade.
 public class UIWeaponDetailDialog : Dialog {
 
 	public tk2dSprite icon;
 
 	public void setWeapon(Item.Weapon type) {
 		PlayerDefaultData.Weapon weapon = PlayerData.Current.getWeapon(type);
-		if (weapon == null) {
-			return;
-		}
-
 		icon.spriteId = weapon.spriteID;
 
 		string explain = string.Empty;
-		if (weapon.explain != null) {
-			explain = weapon.explain + "\n";
-		}
 		for (int i = 0; i < weapon.upgrades.Length; ++i) {
 			WeaponBase.Spec spec = weapon.upgrades[i];
 			if (spec.MaxLevel > 0) {

@@ -4,7 +4,6 @@ public class WeaponBase
 	public class Spec
 	{
 		public string name;
-		public int spriteID;	// icon of the upgrade in the shop
 
 		private float value;	// value before any upgrade
 		private int[] prices;	// prices[i]: price of level i + 1
@@ -13,22 +12,22 @@ public class WeaponBase
 		private int encLevel;
 
 		public Spec(string name, float value)
-			: this(name, value, null, null, -1)
+			: this(name, value, null, null)
 		{
 		}
 
 		public Spec(string name, float value, int[] prices, float[] values)
-			: this(name, value, prices, values, -1)
-		{
-		}
-
-		public Spec(string name, float value, int[] prices, float[] values, int spriteId)
 		{
 			this.name = name;
 			this.value = value;
 			this.prices = prices;
 			this.values = values;
-			spriteID = spriteId;
+		}
+
+		// spriteId: the upgrade's icon in the shop, which nothing shows
+		public Spec(string name, float value, int[] prices, float[] values, int spriteId)
+			: this(name, value, prices, values)
+		{
 		}
 
 		public int Level {

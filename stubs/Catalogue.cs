@@ -69,27 +69,8 @@ namespace UnityEngine
         static Dictionary<string, GameObject> built = new Dictionary<string, GameObject>();
         static HashSet<string> building = new HashSet<string>();
         static Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
-        static int textCount;
 
-        // ---- public hooks ----
-
-        // adds catalogue text (tests, tools); entries replace those of the same name
-        public static void AddText(string text)
-        {
-            Load();
-            textCount++;
-            Parse("<text " + textCount + ">", text, true);
-        }
-
-        // every prefab and template name known
-        public static List<string> Names
-        {
-            get
-            {
-                Load();
-                return new List<string>(entries.Keys);
-            }
-        }
+        // ---- hooks ----
 
         internal static GameObject Prefab(string name)
         {
@@ -145,13 +126,13 @@ namespace UnityEngine
                     using (Stream s = a.GetManifestResourceStream(res))
                     using (StreamReader r = new StreamReader(s, Encoding.UTF8))
                     {
-                        Parse(res, r.ReadToEnd(), false);
+                        Parse(res, r.ReadToEnd());
                     }
                 }
             }
         }
 
-        static void Parse(string file, string text, bool replace)
+        static void Parse(string file, string text)
         {
             string[] lines = text.Replace("\r", "").Split('\n');
             Entry current = null;
@@ -170,7 +151,7 @@ namespace UnityEngine
                 line.text = raw.Substring(indent);
                 if (line.depth == 0)
                 {
-                    current = ParseHeader(line, replace);
+                    current = ParseHeader(line);
                     continue;
                 }
                 if (current == null) { throw Error(line, null, "indented line outside a prefab or template"); }
@@ -180,7 +161,7 @@ namespace UnityEngine
             }
         }
 
-        static Entry ParseHeader(Line line, bool replace)
+        static Entry ParseHeader(Line line)
         {
             List<string> w = Tokens(line.text);
             string kind = w[0];
@@ -195,7 +176,7 @@ namespace UnityEngine
                     if (r.Trim().Length > 0) { roots.Add(Unquote(r.Trim())); }
                 }
                 if (name.Length == 0) { throw Error(line, null, "scene without a name"); }
-                if (scenes.ContainsKey(name) && !replace) { throw Error(line, null, "scene '" + name + "' defined twice"); }
+                if (scenes.ContainsKey(name)) { throw Error(line, null, "scene '" + name + "' defined twice"); }
                 scenes[name] = roots;
                 return null;
             }
@@ -210,11 +191,7 @@ namespace UnityEngine
                 e.template = w[3];
                 for (int i = 4; i < w.Count; i++) { e.args.Add(Unquote(w[i])); }
             }
-            if (entries.ContainsKey(e.name))
-            {
-                if (!replace) { throw Error(line, e.name, "'" + e.name + "' defined twice"); }
-                built.Remove(e.name);
-            }
+            if (entries.ContainsKey(e.name)) { throw Error(line, e.name, "'" + e.name + "' defined twice"); }
             entries[e.name] = e;
             return e;
         }
@@ -359,7 +336,7 @@ namespace UnityEngine
                 if (parent == null) { throw Error(line, b.prefab, "'use' belongs inside a child"); }
                 GameObject other = Prefab(Unquote(w[1]));
                 if (other == null) { throw Error(line, b.prefab, "no prefab named '" + w[1] + "'"); }
-                GameObject copy = (GameObject)Engine.Instantiate(other, false);
+                GameObject copy = Engine.Instantiate(other, false, null);
                 copy.objectName = go.objectName;
                 int index = parent.children.IndexOf(go.transformValue);
                 parent.children[index] = copy.transformValue;
@@ -444,7 +421,7 @@ namespace UnityEngine
                 catch (ReflectionTypeLoadException x) { types = x.Types; }
                 foreach (Type c in types)
                 {
-                    if (c != null && (c.Name == name || c.FullName == name || (c.FullName != null && c.FullName.Replace('+', '.') == name)))
+                    if (c != null && c.Name == name)
                     {
                         t = c;
                         break;
@@ -488,7 +465,7 @@ namespace UnityEngine
                 b.refs.Add(p);
                 return;
             }
-            SetValue(c, m, Convert(value, mt, line, b, null));
+            SetValue(c, m, Convert(value, mt, line, b));
         }
 
         static bool NeedsRefs(Type t)
@@ -511,7 +488,7 @@ namespace UnityEngine
             else { ((PropertyInfo)m).SetValue(target, v, null); }
         }
 
-        static object Convert(string s, Type t, Line line, Build b, GameObject root)
+        static object Convert(string s, Type t, Line line, Build b)
         {
             if (s == "null")
             {
@@ -526,7 +503,7 @@ namespace UnityEngine
                 IList list = t.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(t);
                 for (int i = 0; i < items.Count; i++)
                 {
-                    object v = Convert(items[i], et, line, b, root);
+                    object v = Convert(items[i], et, line, b);
                     if (t.IsArray) { list[i] = v; } else { list.Add(v); }
                 }
                 return list;
@@ -546,18 +523,17 @@ namespace UnityEngine
                         int eq = pair.IndexOf('=');
                         FieldInfo f = eq > 0 ? t.GetField(pair.Substring(0, eq)) : null;
                         if (f == null) { throw new FormatException(t.Name + " has no field '" + pair + "'"); }
-                        f.SetValue(o, Convert(pair.Substring(eq + 1), f.FieldType, line, b, root));
+                        f.SetValue(o, Convert(pair.Substring(eq + 1), f.FieldType, line, b));
                     }
                     return o;
                 }
                 if (t.IsPrimitive) { return System.Convert.ChangeType(double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture), t, CultureInfo.InvariantCulture); }
-                if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color) || t == typeof(Quaternion))
+                if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))
                 {
                     if (!s.StartsWith("(") || !s.EndsWith(")")) { throw new FormatException("expected (x,y...)"); }
                     float[] f = Numbers(s.Substring(1, s.Length - 2));
                     if (t == typeof(Vector2) && f.Length == 2) { return new Vector2(f[0], f[1]); }
                     if (t == typeof(Vector3) && (f.Length == 2 || f.Length == 3)) { return new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0f); }
-                    if (t == typeof(Quaternion) && f.Length == 3) { return Quaternion.Euler(f[0], f[1], f[2]); }
                     if (t == typeof(Color) && (f.Length == 3 || f.Length == 4)) { return new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1f); }
                     throw new FormatException("wrong number of components");
                 }
@@ -585,7 +561,7 @@ namespace UnityEngine
 
         static void Resolve(Build b, Pending p)
         {
-            SetValue(p.target, p.member, Convert(p.value, p.type, p.line, b, null));
+            SetValue(p.target, p.member, Convert(p.value, p.type, p.line, b));
         }
 
         // unset serialized fields of game scripts: object fields get a placeholder child, arrays are empty,

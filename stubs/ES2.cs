@@ -53,15 +53,10 @@ public class ES2
 		return Path.Combine(Application.persistentDataPath, file);
 	}
 
+	// the game loads and saves only tagged values
 	private static string Tag(string identifier)
 	{
-		int t = identifier.IndexOf("tag=");
-		if (t < 0) {
-			return "";
-		}
-		string tag = identifier.Substring(t + 4);
-		int amp = tag.IndexOf('&');
-		return amp < 0 ? tag : tag.Substring(0, amp);
+		return identifier.Substring(identifier.IndexOf("tag=") + 4);
 	}
 
 	private static Dictionary<string, string> ReadTags(string path)

@@ -36,7 +36,6 @@ namespace UnityEngine
             sceneObjects.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
-            timedDestroy.Clear();
             pendingLevel = null;
             frameCount = 0;
             time = 0;
@@ -52,9 +51,7 @@ namespace UnityEngine
             cam.tag = "MainCamera";
             cam.transform.localPosition = new Vector3(0f, 0f, -10f);
             cam.keepOnLoad = true;
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = 7.2f;
+            cam.AddComponent<Camera>().orthographicSize = 7.2f;
 
             if (OnReset != null) { OnReset(); }
         }
@@ -79,10 +76,6 @@ namespace UnityEngine
                 if (Runs(mb)) { Call(mb, "Update"); }
             }
             RunCoroutines();
-            foreach (MonoBehaviour mb in Behaviours())
-            {
-                if (Runs(mb) && mb.started) { Call(mb, "LateUpdate"); }
-            }
             if (AfterUpdate != null)
             {
                 try { AfterUpdate(); }
@@ -115,7 +108,7 @@ namespace UnityEngine
         {
             GameObject prefab = Resources.Load(prefabName, typeof(GameObject)) as GameObject;
             if (prefab == null) { throw new ArgumentException("Engine.Spawn: no prefab named '" + prefabName + "' in the catalogue"); }
-            return (GameObject)Instantiate(prefab, true, prefab.objectName);
+            return Instantiate(prefab, true, prefab.objectName);
         }
 
         public static void LoadScene(string sceneName)
@@ -237,7 +230,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+        internal static void SendMessage(GameObject go, string name, object value)
         {
             if (!go.activeInHierarchy) { return; }
             bool received = false;
@@ -261,7 +254,6 @@ namespace UnityEngine
                     Debug.LogError("SendMessage " + name + ": " + c.GetType().Name + " takes a " + pt.Name + ", not a " + arg.GetType().Name);
                     continue;
                 }
-                if (arg == null && pt.IsValueType) { arg = Activator.CreateInstance(pt); }
                 Invoke(c, m, new object[] { arg });
             }
             if (!received) { Debug.LogError("SendMessage " + name + " has no receiver! (" + go.objectName + ")"); }
@@ -299,19 +291,6 @@ namespace UnityEngine
             foreach (Transform t in go.transformValue.children.ToArray()) { Activate(t.gameObjectValue); }
         }
 
-        static void Deactivate(GameObject go)
-        {
-            foreach (Component c in go.components.ToArray())
-            {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && mb.awoken && mb.enabled && !mb.destroyed) { Call(mb, "OnDisable"); }
-            }
-            foreach (Transform t in go.transformValue.children.ToArray())
-            {
-                if (t.gameObjectValue.activeSelfValue) { Deactivate(t.gameObjectValue); }
-            }
-        }
-
         internal static void ActiveChanged(GameObject go, bool wasActive)
         {
             if (go.isPrefab || go.destroyed) { return; }
@@ -319,7 +298,6 @@ namespace UnityEngine
             if (!wasActive && now) { Activate(go); }
             if (wasActive && !now)
             {
-                Deactivate(go);
                 foreach (Coroutine c in coroutines)
                 {
                     if (c.owner.destroyed || !c.owner.gameObjectValue.activeInHierarchy) { c.done = true; }
@@ -330,8 +308,8 @@ namespace UnityEngine
         internal static void EnabledChanged(MonoBehaviour mb, bool value)
         {
             GameObject go = mb.gameObjectValue;
-            if (go == null || go.isPrefab || !mb.awoken || !go.activeInHierarchy) { return; }
-            Call(mb, value ? "OnEnable" : "OnDisable");
+            if (!value || go == null || go.isPrefab || !mb.awoken || !go.activeInHierarchy) { return; }
+            Call(mb, "OnEnable");
         }
 
         internal static Component AddComponent(GameObject go, Type type, bool awake)
@@ -340,10 +318,8 @@ namespace UnityEngine
             if (type == typeof(Transform)) { return go.transformValue; }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                {
-                    if (req != null && !req.IsAbstract && go.GetComponent(req) == null) { AddComponent(go, req, awake); }
-                }
+                Type req = rc.m_Type0;
+                if (req != null && !req.IsAbstract && go.GetComponent(req) == null) { AddComponent(go, req, awake); }
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectValue = go;
@@ -373,23 +349,8 @@ namespace UnityEngine
             if (!pendingDestroy.Contains(obj)) { pendingDestroy.Add(obj); }
         }
 
-        static List<KeyValuePair<Object, double>> timedDestroy = new List<KeyValuePair<Object, double>>();
-
-        internal static void DestroyAfter(Object obj, float t)
-        {
-            timedDestroy.Add(new KeyValuePair<Object, double>(obj, time + t - 1e-6));
-        }
-
         static void FlushDestroy()
         {
-            foreach (KeyValuePair<Object, double> kv in timedDestroy.ToArray())
-            {
-                if (kv.Value <= time)
-                {
-                    timedDestroy.Remove(kv);
-                    DestroyLater(kv.Key);
-                }
-            }
             while (pendingDestroy.Count > 0)
             {
                 Object[] list = pendingDestroy.ToArray();
@@ -406,7 +367,6 @@ namespace UnityEngine
             Component comp = obj as Component;
             if (comp != null)
             {
-                if (comp is MonoBehaviour && comp.gameObjectValue.activeInHierarchy && ((MonoBehaviour)comp).enabled) { Call(comp, "OnDisable"); }
                 comp.gameObjectValue.components.Remove(comp);
                 KillComponent(comp);
                 return;
@@ -415,7 +375,6 @@ namespace UnityEngine
             Transform p = go.transformValue.parentValue;
             if (p != null) { p.children.Remove(go.transformValue); }
             go.transformValue.parentValue = null;
-            if (go.activeInHierarchy) { Deactivate(go); }
             KillTree(go);
         }
 
@@ -428,7 +387,6 @@ namespace UnityEngine
 
         static void KillComponent(Component c)
         {
-            if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) { Call(c, "OnDestroy"); }
             c.destroyed = true;
             foreach (Coroutine co in coroutines)
             {
@@ -454,19 +412,11 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine, Coroutine coroutine)
+        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine c in coroutines)
             {
-                if (c.owner == (object)owner && ((routine != null && c.routine == routine) || c == (object)coroutine)) { c.done = true; }
-            }
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in coroutines)
-            {
-                if (c.owner == (object)owner) { c.done = true; }
+                if (c.owner == (object)owner && c.routine == routine) { c.done = true; }
             }
         }
 
@@ -492,7 +442,6 @@ namespace UnityEngine
             c.yieldFrame = frameCount;
             c.resumeAt = 0;
             c.www = y as WWW;
-            c.waitFor = y as Coroutine;
             if (y is WaitForSeconds) { c.resumeAt = time + ((WaitForSeconds)y).seconds - 1e-6; }
         }
 
@@ -508,7 +457,6 @@ namespace UnityEngine
                 }
                 if (c.yieldFrame >= frameCount || time < c.resumeAt) { continue; }
                 if (c.www != null && !c.www.isDone) { continue; }
-                if (c.waitFor != null && !c.waitFor.done) { continue; }
                 Advance(c);
             }
             coroutines.RemoveAll(IsDone);
@@ -516,23 +464,13 @@ namespace UnityEngine
 
         static bool IsDone(Coroutine c) { return c.done; }
 
-        internal static IEnumerator InvokeLater(MonoBehaviour mb, string name, float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            Call(mb, name);
-        }
-
         // ---- Instantiate: deep copy with references into the copy remapped ----
 
-        internal static Object Instantiate(Object original, bool intoScene)
-        {
-            return Instantiate(original, intoScene, null);
-        }
-
-        internal static Object Instantiate(Object original, bool intoScene, string rootName)
+        // the game instantiates only GameObjects
+        internal static GameObject Instantiate(Object original, bool intoScene, string rootName)
         {
             if ((object)original == null || original.destroyed) { throw new ArgumentException("The Object you want to instantiate is null."); }
-            GameObject src = original is Component ? ((Component)original).gameObjectValue : (GameObject)original;
+            GameObject src = (GameObject)original;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> sources = new List<Component>();
             GameObject copy = CloneTree(src, null, intoScene, map, sources);
@@ -545,7 +483,7 @@ namespace UnityEngine
             }
             foreach (Component s in sources) { CopyFields(s, (Component)map[s], map); }
             if (intoScene) { Activate(copy); }
-            return (Object)map[original];
+            return copy;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, bool intoScene, Dictionary<object, object> map, List<Component> sources)

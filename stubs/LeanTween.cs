@@ -7,7 +7,7 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-	notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad, easeOutCubic,
+	linear, easeOutQuad, easeInQuad, easeInOutQuad, easeOutCubic,
 	easeOutQuart, easeInOutQuart, easeOutQuint, easeInOutQuint, easeInOutSine,
 	once, clamp, pingPong
 }

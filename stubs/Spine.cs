@@ -1,5 +1,5 @@
-// Stand-in for the Spine runtime (spine-csharp / spine-unity 2.x): AnimationState with its Start/End/Complete events
-// (and this game's local RemoveAllEvents), SkeletonRenderer and SkeletonAnimation. There is no skeleton data: every
+// Stand-in for the Spine runtime (spine-csharp / spine-unity 2.x): AnimationState with its End/Complete events
+// (and this game's local RemoveAllEvents) and SkeletonAnimation. There is no skeleton data: every
 // animation is a blank placeholder lasting PlaceholderDuration seconds of game time. A looping one raises Complete at
 // the end of each cycle; a non-looping one raises Complete then End when it reaches its end, and stops.
 // The children of a skeleton's object are its attachments: each is shown only while the animation of its name plays
@@ -15,7 +15,6 @@ namespace Spine
 		public delegate void StartEndDelegate(AnimationState state, int trackIndex);
 		public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
 
-		public event StartEndDelegate Start;
 		public event StartEndDelegate End;
 		public event CompleteDelegate Complete;
 
@@ -27,7 +26,7 @@ namespace Spine
 			get { return current; }
 		}
 
-		// track 0 only: replaces the current animation (End for the old one, Start for the new one)
+		// track 0 only: replaces the current animation (End for the old one)
 		public void SetAnimation(int trackIndex, string animationName, bool loop)
 		{
 			if (current != null) {
@@ -36,9 +35,6 @@ namespace Spine
 			current = animationName;
 			this.loop = loop;
 			time = 0;
-			if (Start != null) {
-				Start(this, trackIndex);
-			}
 		}
 
 		public void ClearTrack(int trackIndex)
@@ -78,27 +74,13 @@ namespace Spine
 		// local modification in this game's copy of the runtime: drops every handler
 		public void RemoveAllEvents()
 		{
-			Start = null;
 			End = null;
 			Complete = null;
 		}
 	}
 }
 
-public class SkeletonRenderer : MonoBehaviour
-{
-	// spine-unity rebuilds the skeleton here; there is none
-	public virtual void Reset()
-	{
-	}
-
-	private void Awake()
-	{
-		Reset();
-	}
-}
-
-public class SkeletonAnimation : SkeletonRenderer
+public class SkeletonAnimation : MonoBehaviour
 {
 	public bool loop;
 	[System.NonSerialized] public Spine.AnimationState state;
@@ -123,14 +105,19 @@ public class SkeletonAnimation : SkeletonRenderer
 		}
 	}
 
-	// a new state (handlers on the old one are dropped) playing AnimationName with the current loop flag
-	public override void Reset()
+	// a new state (handlers on the old one are dropped) playing AnimationName with the current loop flag;
+	// spine-unity also rebuilds the skeleton here, and there is none
+	public void Reset()
 	{
-		base.Reset();
 		state = new Spine.AnimationState();
 		if (_animationName != null && _animationName.Length > 0) {
 			state.SetAnimation(0, _animationName, loop);
 		}
+	}
+
+	private void Awake()
+	{
+		Reset();
 	}
 
 	private void Update()

@@ -9,16 +9,12 @@ namespace UnityEngine
     {
         [NonSerialized] public Vector2 velocity;
         public float gravityScale = 1f;
-        public bool isKinematic;
-        public float mass = 1f;
     }
 
     // the 3D collider, only switched on and off here
     public class Collider : Component
     {
-        [SerializeField] bool m_Enabled = true;
-        public bool isTrigger;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool enabled = true;
     }
 
     public abstract class Collider2D : Behaviour
@@ -28,8 +24,7 @@ namespace UnityEngine
         public bool isTrigger;
         public Vector2 offset;
 
-        public Vector2 center { get { return offset; } set { offset = value; } }
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+        public Rigidbody2D attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody2D>(); } }
 
         internal abstract Physics2D.Shape WorldShape();
     }
@@ -66,29 +61,19 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Rigidbody2D rigidbody;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
         public Vector2 point;
-        public Vector2 normal;
-        public Vector2 centroid;
         public float distance;
-        public float fraction;
 
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
     {
-        public const int IgnoreRaycastLayer = 4;
-        public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         public static Vector2 gravity = new Vector2(0f, -9.81f);
 
@@ -142,7 +127,7 @@ namespace UnityEngine
             bodies.RemoveAll(IsDestroyed);
             foreach (Rigidbody2D rb in bodies.ToArray())
             {
-                if (rb.destroyed || rb.isKinematic || !rb.gameObjectValue.activeInHierarchy) { continue; }
+                if (rb.destroyed || !rb.gameObjectValue.activeInHierarchy) { continue; }
                 rb.velocity = rb.velocity + gravity * (rb.gravityScale * dt);
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
             }
@@ -185,11 +170,9 @@ namespace UnityEngine
                 {
                     Collision2D ca = new Collision2D();
                     ca.collider = b;
-                    ca.rigidbody = b.attachedRigidbody;
                     Engine.SendCollisionMessage(a.gameObject, "OnCollisionEnter2D", ca);
                     Collision2D cb = new Collision2D();
                     cb.collider = a;
-                    cb.rigidbody = a.attachedRigidbody;
                     Engine.SendCollisionMessage(b.gameObject, "OnCollisionEnter2D", cb);
                 }
             }
@@ -270,21 +253,12 @@ namespace UnityEngine
             return tmin;
         }
 
-        static Vector2 Normal(Shape s, Vector2 p, Vector2 dir)
-        {
-            Vector2 d = p - s.center;
-            if (s.circle) { return d.sqrMagnitude > 0f ? d.normalized : -dir; }
-            if (Math.Abs(Math.Abs(d.x) - s.half.x) < Math.Abs(Math.Abs(d.y) - s.half.y)) { return new Vector2(Math.Sign(d.x), 0f); }
-            return new Vector2(0f, Math.Sign(d.y));
-        }
-
         // shape cast of a box (half extents grow, axis aligned in a frame turned by angle) or circle along dir
         static List<RaycastHit2D> Cast(Vector2 origin, Vector2 grow, bool circle, float angle, Vector2 direction, float distance, int layerMask)
         {
             List<RaycastHit2D> hits = new List<RaycastHit2D>();
             Vector2 dir = direction.normalized;
-            if (dir == Vector2.zero || float.IsNaN(distance)) { distance = 0f; }
-            if (float.IsInfinity(distance)) { distance = 1e6f; }
+            if (dir == Vector2.zero) { distance = 0f; }
             Quaternion toLocal = Quaternion.Euler(0f, 0f, -angle);
             Quaternion toWorld = Quaternion.Euler(0f, 0f, angle);
             Vector2 lo = toLocal * (Vector3)origin;
@@ -318,27 +292,23 @@ namespace UnityEngine
                         moving.center = lo + ld * tb;
                     }
                     if (tb > distance) { continue; }
-                    hits.Add(Hit(c, s, lo + ld * tb, ld, tb, distance, toWorld));
+                    hits.Add(Hit(c, s, lo + ld * tb, tb, toWorld));
                     continue;
                 }
                 float t = Sweep(s, lo, ld, distance, grow);
                 if (t < 0f) { continue; }
-                hits.Add(Hit(c, s, lo + ld * t, ld, t, distance, toWorld));
+                hits.Add(Hit(c, s, lo + ld * t, t, toWorld));
             }
             hits.Sort(CompareDistance);
             return hits;
         }
 
-        static RaycastHit2D Hit(Collider2D c, Shape s, Vector2 at, Vector2 dir, float t, float distance, Quaternion toWorld)
+        static RaycastHit2D Hit(Collider2D c, Shape s, Vector2 at, float t, Quaternion toWorld)
         {
             RaycastHit2D h = new RaycastHit2D();
             h.collider = c;
-            Vector2 p = Closest(s, at);
-            h.point = toWorld * (Vector3)p;
-            h.normal = toWorld * (Vector3)Normal(s, p, dir);
-            h.centroid = toWorld * (Vector3)at;
+            h.point = toWorld * (Vector3)Closest(s, at);
             h.distance = t;
-            h.fraction = distance > 0f ? t / distance : 0f;
             return h;
         }
 
@@ -352,47 +322,16 @@ namespace UnityEngine
             h.point = origin + direction.normalized * h.distance;
             return h;
         }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-        {
-            return Raycast(origin, direction, distance, DefaultRaycastLayers);
-        }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
-        {
-            return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
-        {
-            List<RaycastHit2D> hits = Cast(origin, Vector2.zero, false, 0f, direction, distance, layerMask);
-            for (int i = 0; i < hits.Count; i++)
-            {
-                RaycastHit2D h = hits[i];
-                h.point = origin + direction.normalized * h.distance;
-                hits[i] = h;
-            }
-            return hits.ToArray();
-        }
 
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
         {
             return Cast(origin, new Vector2(radius, radius), true, 0f, direction, distance, layerMask).ToArray();
-        }
-        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
-        {
-            List<RaycastHit2D> hits = Cast(origin, new Vector2(radius, radius), true, 0f, direction, distance, layerMask);
-            return hits.Count > 0 ? hits[0] : new RaycastHit2D();
         }
 
         public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
         {
             List<RaycastHit2D> hits = Cast(origin, size * 0.5f, false, angle, direction, distance, layerMask);
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask)
-        {
-            List<RaycastHit2D> hits = Cast(point, Vector2.zero, false, 0f, Vector2.zero, 0f, layerMask);
-            return hits.Count > 0 ? hits[0].collider : null;
         }
     }
 }

@@ -113,24 +113,13 @@ public class tk2dUIScrollableArea : MonoBehaviour
 public class tk2dUIItem : MonoBehaviour
 {
 	public GameObject sendMessageTarget = null;
-	public string SendMessageOnDownMethodName = "";
-	public string SendMessageOnUpMethodName = "";
 	public string SendMessageOnClickMethodName = "";
-	public string SendMessageOnReleaseMethodName = "";
 
-	// a full press and release on the item (tk2d's SimulateClick): down, up, click, release messages in that order
+	// a full press and release on the item (tk2d's SimulateClick); the game's buttons use only the click message
 	public void Click()
 	{
-		DoSendMessage(SendMessageOnDownMethodName);
-		DoSendMessage(SendMessageOnUpMethodName);
-		DoSendMessage(SendMessageOnClickMethodName);
-		DoSendMessage(SendMessageOnReleaseMethodName);
-	}
-
-	private void DoSendMessage(string methodName)
-	{
-		if (sendMessageTarget != null && methodName != null && methodName.Length > 0) {
-			sendMessageTarget.SendMessage(methodName, this);
+		if (sendMessageTarget != null && SendMessageOnClickMethodName.Length > 0) {
+			sendMessageTarget.SendMessage(SendMessageOnClickMethodName, this);
 		}
 	}
 }

@@ -20,6 +20,7 @@ public class ActiveSkillTests : PlayTestBase
     public void StrafeWaitsForTheAttackThenCoolsDown()
     {
         Player player = StartGame(Player.Type.Archer);
+        RollTheMiddle();
         Monster monster = Spawn(6);
         PlayerDefaultData.ActiveSkill skill = PlayerData.Archer.getActiveSkill(Item.Skill.S_A_STRAFE);
         UIActionSkill button = PressSkill();

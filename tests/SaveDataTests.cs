@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Issue 3: the player's progress is kept between runs.
-public class SaveDataTests : GameTestBase
+public class SaveDataTests : PlayTestBase
 {
     static void Open()
     {
@@ -100,9 +100,17 @@ public class SaveDataTests : GameTestBase
         Assert.NotNull(UserData.GetShareStr("version"));
 
         Restart();
-        Open();
+        Engine.LoadScene("Splash");
+        Seconds(1f);
         Assert.Equal(500, PlayerData.Gold);
         Assert.Equal(3, PlayerData.Gunner.Level);
+
+        // the old save's continue point is the gunner's
+        Click("Start");
+        Click("Continue");
+        Click("TypeA");
+        Assert.True(GameMap.Player is PlayerGunner);
+        Assert.Equal(9, GameMap.Wave);
     }
 
     [Fact]
