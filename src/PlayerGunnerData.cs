@@ -231,6 +231,7 @@ public class PlayerGunnerData : PlayerDefaultData
 
 		for (int i = 0; i < activeSkills.Length; i ++)
 			UserData.SetPrivateStr(Section, activeSkills[i].Type.ToString(), activeSkills[i].getData());
+		UserData.SetPrivateStr(Section, "activeskill_0", activeSkillsStr[0]);
 	}
 
 	// A key missing from the store keeps the value in memory: PlayerData.loadOld sets the

@@ -111,6 +111,19 @@ public class ShopActiveSkill : MonoBehaviour
     }
 
 
+    // a bought skill goes on the skill button (activeSkillsStr[0], which JoystickActiveSkill shows and loadFromDB reads back)
+    protected void onClickEquip(GameObject obj)
+    {
+        if (skill.Have)
+        {
+            PlayerData.Current.activeSkillsStr[0] = type.ToString();
+            UI.self.gameScene.joystickTypeSkill.GetComponent<JoystickActiveSkill>().refresh();
+            PlayerData.update();
+        }
+
+        AudioManager.instance.button.Play();
+    }
+
     void showDetailWeapon(Item.Weapon type)
     {
         Dialog dialog = UIManager.showWeaponDialogDialog(UI.self.transform);

@@ -90,12 +90,15 @@ public class ShopTests : UITestBase
 		Assert.Equal(0, PlayerData.Gold);
 		ClickIn(grenade, "Buy");
 		Assert.Equal("Not enough the gold", Text("Message"));
+		ClickIn(grenade, "Equip");
+		Assert.Equal(Item.Skill.S_A_GRENADE.ToString(), PlayerData.Gunner.activeSkillsStr[0]);
 
 		Restart();
 		Launch(null);
 		Assert.True(PlayerData.Gunner.getActiveSkill(Item.Skill.S_A_GRENADE).Have);
 		Assert.Equal(2, PlayerData.Gunner.getActiveSkill(Item.Skill.S_A_GRENADE).getSkillLevel("damage"));
 		Assert.Equal(0, PlayerData.Gold);
+		Assert.Equal(Item.Skill.S_A_GRENADE.ToString(), PlayerData.Gunner.activeSkillsStr[0]);
 	}
 
 	[Fact]
