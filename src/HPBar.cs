@@ -6,16 +6,7 @@ public class HPBar : MonoBehaviour
 
 	public void set(float max, float cur)
 	{
-		float rate = max > 0 ? cur / max : 0;
-
-		if (rate < 0)
-		{
-			rate = 0;
-		}
-		else if (rate > 1)
-		{
-			rate = 1;
-		}
+		float rate = Mathf.Clamp01(max > 0 ? cur / max : 0);
 
 		sprite.scale = new Vector3(rate, sprite.scale.y, sprite.scale.z);
 	}
