@@ -147,12 +147,12 @@ public class Program
 	private static void PrintGame(List<GameObject> objects)
 	{
 		Player player = GameMap.Player;
-		if (player == null) {
+		if (player == null || !player.gameObject.activeInHierarchy) {
 			return;
 		}
 		string weapon = "none";
 		if (player.Weapon is Bow) {
-			weapon = player.Weapon.Type + " arrows " + PlayerData.Archer.ArrowCount + "/" + PlayerData.Archer.ArrowMaxCount;
+			weapon = player.Weapon.Type + " arrows " + PlayerData.Archer.ArrowCount + "/" + PlayerData.Archer.MaxArrow;
 		} else if (player.Weapon != null) {
 			weapon = player.Weapon.Type + " " + player.Weapon.CurBullet + "/" + player.Weapon.MaxBullet;
 		}

@@ -123,7 +123,6 @@ public class MagicBall : MonoBehaviour, IPoolItem
 
 	virtual protected void onExplosion()
 	{
-		GameMap.Player.damaged(damage);	
 		GameObject effectExplode = ObjectPool.Obtain("FireBallExplosion");
 		effectExplode.transform.position = transform.position;
 	}

@@ -302,7 +302,7 @@ public class PlayerData
 					} else if(kv[0].Equals("maxwave")) {
 						PlayerData.MaxWave = Int32.Parse(kv[1].ToString().Split(':')[1]);
 					} else if(kv[0][0] == 'W' && kv[0][1] == '_') {
-						PlayerDefaultData.Weapon w = PlayerData.Current.getWeapon((Item.Weapon)Enum.Parse(typeof(Item.Weapon), kv[0])); 
+						PlayerDefaultData.Weapon w = PlayerData.Gunner.getWeapon((Item.Weapon)Enum.Parse(typeof(Item.Weapon), kv[0])); 
 						if (w != null) {
 							w.Have = Int32.Parse(kv[1]) == 0 ? false : true;
 							w.setUpgradeLevel("power", Int32.Parse(kv[1]));

@@ -46,7 +46,7 @@ public class UIReloadSwap : MonoBehaviour
 
 	void onClickSwap()
 	{
-		if((int)GameMap.Player.SecondWeapon >= 0 && GameMap.Player.SecondWeapon != GameMap.Player.MainWeapon) {
+		if((int)GameMap.Player.SecondWeapon > 0 && GameMap.Player.SecondWeapon != GameMap.Player.MainWeapon) {
 			GameMap.Player.swqpWeapon();
 			audio.Play();
 

@@ -67,6 +67,16 @@ public class GunnerTests : PlayTestBase
         Assert.Equal(Item.Weapon.W_USP, player.SecondWeapon);
         Frames(1);
         Assert.Equal(30, player.Weapon.CurBullet);
+
+        // with no second weapon Swap neither swaps nor reloads
+        player.SecondWeapon = Item.Weapon.WEAPON;
+        Seconds(0.3f);
+        player.attack(0, 0);
+        Click("Swap");
+        Click("Swap");
+        Frames(1);
+        Assert.Equal(Item.Weapon.W_UZI, player.Weapon.Type);
+        Assert.Equal(29, player.Weapon.CurBullet);
     }
 
     [Fact]

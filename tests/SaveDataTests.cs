@@ -88,7 +88,7 @@ public class SaveDataTests : PlayTestBase
     [Fact]
     public void SplashConvertsAnOldSaveOnce()
     {
-        ES2.Save<string>(Encrypt("id=old\ngold=500\nlevel=3\nskillpoint=2\nwave=9\nmaxwave=m:14\n"), "public_data.dat?tag=pubd");
+        ES2.Save<string>(Encrypt("id=old\nW_UZI=2\ngold=500\nlevel=3\nskillpoint=2\nwave=9\nmaxwave=m:14\n"), "public_data.dat?tag=pubd");
         Engine.LoadScene("Splash");
         Seconds(1f);
 
@@ -97,6 +97,7 @@ public class SaveDataTests : PlayTestBase
         Assert.Equal(3, PlayerData.Gunner.Level);
         Assert.Equal(2, PlayerData.Gunner.SkillPoint);
         Assert.Equal(14, PlayerData.GetMaxWave(1));
+        Assert.True(PlayerData.Gunner.getWeapon(Item.Weapon.W_UZI).Have);
         Assert.NotNull(UserData.GetShareStr("version"));
 
         Restart();

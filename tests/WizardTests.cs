@@ -30,7 +30,7 @@ public class WizardTests : PlayTestBase
 	public void AnAreaMagicWaitsForTheNextAttack()
 	{
 		UI.JoystickType = 2;
-		StartGame(Player.Type.Wizard);
+		Player player = StartGame(Player.Type.Wizard);
 		Monster monster = Spawn(5);
 		Seconds(0.2f);
 
@@ -46,5 +46,6 @@ public class WizardTests : PlayTestBase
 		Frames(20);
 		Input.ClearTouches();
 		Assert.True(HP(monster) < monster.hp);
+		Assert.Equal(PlayerData.Current.MaxHP, player.HP);
 	}
 }
