@@ -176,6 +176,31 @@ namespace UnityEngine
                     Engine.SendCollisionMessage(b.gameObject, "OnCollisionEnter2D", cb);
                 }
             }
+            PushOut(cols, shapes);
+        }
+
+        // a body's solid box does not pass into a solid box of no body (walls, ground): it is pushed back out the
+        // shorter way and stops moving that way
+        static void PushOut(List<Collider2D> cols, Shape[] shapes)
+        {
+            for (int i = 0; i < cols.Count; i++)
+            {
+                Rigidbody2D rb = cols[i].isTrigger || shapes[i].circle ? null : cols[i].attachedRigidbody;
+                if (rb == null) { continue; }
+                Shape a = cols[i].WorldShape();
+                for (int j = 0; j < cols.Count; j++)
+                {
+                    Shape b = shapes[j];
+                    if (cols[j].isTrigger || b.circle || !Overlap(a, b) || cols[j].attachedRigidbody != null) { continue; }
+                    float dx = a.half.x + b.half.x - Math.Abs(a.center.x - b.center.x);
+                    float dy = a.half.y + b.half.y - Math.Abs(a.center.y - b.center.y);
+                    Vector2 push = dx < dy ? new Vector2(Math.Sign(a.center.x - b.center.x) * dx, 0f) : new Vector2(0f, Math.Sign(a.center.y - b.center.y) * dy);
+                    if (push.x != 0f) { rb.velocity.x = 0f; }
+                    if (push.y != 0f) { rb.velocity.y = 0f; }
+                    rb.transform.position = rb.transform.position + (Vector3)push;
+                    a.center = a.center + push;
+                }
+            }
         }
 
         // colliders of one body never touch each other: same object, parent and child, or the same rigidbody

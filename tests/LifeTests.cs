@@ -182,4 +182,18 @@ public class LifeTests : PlayTestBase
 		Frames(2);
 		Assert.False(Hud("Tutorial/Text1").activeSelf);
 	}
+
+	[Fact]
+	public void TheWallStopsThePlayerWalkingIntoItAndHeWalksBack()
+	{
+		Player player = StartGame(Player.Type.Gunner);
+		Input.SetKey(KeyCode.RightArrow, true);
+		Seconds(4);
+		Assert.Equal(GameMap.RightWallX - 0.5f, player.transform.position.x, 2);
+		Assert.Equal(-3f, player.transform.position.y, 2);
+		Input.SetKey(KeyCode.RightArrow, false);
+		Input.SetKey(KeyCode.LeftArrow, true);
+		Seconds(1);
+		Assert.True(player.transform.position.x < GameMap.RightWallX - 2);
+	}
 }
