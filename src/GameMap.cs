@@ -189,8 +189,6 @@ public class GameMap : MonoBehaviour {
 		for (int i = 0; i < spawned.Count; ++i) {
 			ObjectPool.Release(spawned[i]);
 		}
-
-		player = null;
 	}
 
 	public static Player Player {

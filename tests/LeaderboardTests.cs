@@ -169,15 +169,28 @@ public class LeaderboardTests : GameTestBase
 	}
 
 	[Fact]
-	public void GameOverSubmitsTheWorldScore()
+	public void AGameOversScoreIsRankedOnItsWorldsTabsFromTheMenu()
 	{
+		Submit(3, "bob", 100);
 		GameMap.PlayerType = Player.Type.Gunner;
-		GameMap.World = 1;
+		GameMap.World = 3;
 		GameMap.instance.startGame();
-		PlayerData.Current.SetWorldScore(1, 350);
+		Seconds(3);
+		PlayerData.Current.SetWorldScore(3, 168);
 		GameMap.gameOver();
 		dialog = UI.self.gameOverScene.GetComponentInChildren<UIRankDialog>();
 		Loaded();
-		Assert.Equal("1 alice 350*", Rows());
+		Assert.Equal("1 alice 168*", Rows());
+
+		Click("Close");
+		Click(UI.self.mainScene.transform.Find("Buttons/Rank").gameObject);
+		dialog = UI.self.rankDialog;
+		Loaded();
+		Click(dialog.worldList.scrollableArea.transform.Find("Content/3").gameObject);
+		Loaded();
+		Assert.Equal("1 alice 168*, 2 bob 100", Rows());
+		Click("Total");
+		Loaded();
+		Assert.Equal("1 alice 168*, 2 bob 100", Rows());
 	}
 }
