@@ -5,7 +5,7 @@ using System.Collections.Generic;
 // the walls, the ground, the player and every spawned monster, gold and effect.
 public class GameMap : MonoBehaviour {
 
-	const int LAST_WAVE = 30;
+	const int LAST_WAVE = 50;
 
 	public static GameMap instance;
 

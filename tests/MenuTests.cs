@@ -101,7 +101,7 @@ public class MenuTests : UITestBase
 		Assert.Equal(2, UI.self.mainScene.transform.childCount);
 		Assert.Equal(uiChildren, UI.self.transform.childCount);
 		Seconds(0.5f);
-		Assert.Contains("1 / 30", Text("Wave"));
+		Assert.Contains("1 / 50", Text("Wave"));
 	}
 
 	[Fact]

@@ -53,14 +53,14 @@ public class WaveTests : PlayTestBase
 	public void AWaveOfTheWorldsMonstersComesAndIsCleared()
 	{
 		NewGame(1);
-		Assert.Equal("WAVE   ^cF80F1 / 30", UI.self.wave.text.text);
+		Assert.Equal("WAVE   ^cF80F1 / 50", UI.self.wave.text.text);
 		ClearWave();
 		Assert.Equal(new string[] { "Zombie" }, kinds);
 		Assert.Equal(MonsterGenerator.waveToMonsterPoint(1), killed);
 		Assert.Equal(2, sides.Count);
 		Assert.Equal(2, GameMap.Wave);
 		Assert.True(UI.self.wave.gameObject.activeSelf);
-		Assert.Equal("WAVE   ^cF80F2 / 30", UI.self.wave.text.text);
+		Assert.Equal("WAVE   ^cF80F2 / 50", UI.self.wave.text.text);
 		Assert.Equal(1, PlayerData.GetMaxWave(1));
 		Assert.Equal(1, PlayerData.ContinueWorld());
 		Assert.Equal(2, PlayerData.ContinueWave());
@@ -77,7 +77,7 @@ public class WaveTests : PlayTestBase
 		int bonus = 3 * Define.Worlds[6].BonusScore;
 		Assert.True(bonus > 0);
 		Assert.Equal(scoreBeforeLastFrame + bonus, PlayerData.Current.Score);
-		Assert.Equal(30, PlayerData.GetMaxWave(6));
+		Assert.Equal(50, PlayerData.GetMaxWave(6));
 		Assert.Equal(1, PlayerData.ContinueWave());
 		Seconds(0.1f);
 		UIMissionComplete complete = UI.self.missionCompleteScene.GetComponentInChildren<UIMissionComplete>();
@@ -104,7 +104,7 @@ public class WaveTests : PlayTestBase
 		Assert.Equal(2, GameMap.Wave);
 		Assert.Equal(score, PlayerData.Current.Score);
 		Assert.Equal(3, PlayerData.Current.Heart);
-		Assert.Equal("WAVE   ^cF80F2 / 30", UI.self.wave.text.text);
+		Assert.Equal("WAVE   ^cF80F2 / 50", UI.self.wave.text.text);
 		ClearWave();
 		Assert.Contains("DeathMouth", kinds);
 		Assert.Equal(3, GameMap.Wave);
