@@ -31,7 +31,7 @@ public class ActiveSkillTests : PlayTestBase
         player.attack(0, 0);
         Assert.Null(player.activeSkillObject);
         Assert.Equal(skill.CoolDown, skill.LeftCoolDown);
-        Seconds(0.2f);
+        Seconds(0.25f);
         Assert.Equal(monster.hp - Hurt(monster, skill.getSkillValue("damage")), HP(monster), 3);
         Seconds(1f);
         Assert.True(ObjectPool.ObtainCount("MagicArrow") > 10);

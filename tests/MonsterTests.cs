@@ -74,6 +74,22 @@ public class MonsterTests : PlayTestBase
 		Assert.Equal(100 - 20 * 0.95f - 950, HP(body), 3);
 	}
 
+	// one that stopped at the player's side, nearer than the shot's first step, is met all the same
+	[Fact]
+	public void AMonsterAtThePlayersSideIsHitByEveryKindOfShot()
+	{
+		foreach (Player.Type type in new Player.Type[] { Player.Type.Gunner, Player.Type.Archer, Player.Type.Wizard })
+		{
+			Reset();
+			Player player = StartGame(type);
+			Monster monster = Spawn(-0.3f);
+			player.LookAt = 180;
+			if (type == Player.Type.Wizard) Click("Spell1"); else player.attack(0, 0);
+			Seconds(0.5f);
+			Assert.True(HP(monster) < monster.hp, type.ToString());
+		}
+	}
+
 	[Fact]
 	public void ADeathDropsGoldAndGivesExpAndScore()
 	{
@@ -107,7 +123,7 @@ public class MonsterTests : PlayTestBase
 	[Fact]
 	public void BodyContactHurtsThePlayer()
 	{
-		Spawn("Zombie", 3);
+		Spawn("Zombie", 4);
 		int max = PlayerData.Current.MaxHP;
 		for (int i = 0; i < 100 && GameMap.Player.HP == max; ++i) Frames(1);
 		Assert.Equal(max - 10, GameMap.Player.HP);
