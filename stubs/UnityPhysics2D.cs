@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine (Unity 4.6) 2D physics: Rigidbody2D, Collider, Collider2D, BoxCollider2D, CircleCollider2D,
-// Collision2D, RaycastHit2D and Physics2D (queries, trigger/collision messages, velocity and gravity).
+// Collision2D, RaycastHit2D and Physics2D (queries, trigger/collision messages, velocity and gravity, a body pushed out of
+// solid colliders that have no body).
 using System;
 using System.Collections.Generic;
 
