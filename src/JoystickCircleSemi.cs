@@ -22,7 +22,7 @@ public class JoystickCircleSemi : JoystickCircle {
             GameObject hitMonster = player.Weapon.shotRayCast(angleZ);
 
             if(hitMonster == null) {
-                Vector3 pos = player.WeaponTranfrom.GetChild(0).GetComponent<Gun>().point.transform.position;
+                Vector3 pos = ((Gun)player.Weapon).point.transform.position;
                 RaycastHit2D hit = Physics2D.BoxCast(pos, new Vector2(20f, 1.1f), AngleZ, MathUtil.angleToPosition(angleZ, 100f), 100f, 1025);
                 
                 if(hit.collider != null) {

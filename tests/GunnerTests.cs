@@ -79,6 +79,27 @@ public class GunnerTests : PlayTestBase
         Assert.Equal(29, player.Weapon.CurBullet);
     }
 
+    // issue 24: TypeB's first touch aiming at no monster turns the aim to one, after a swap too
+    [Fact]
+    public void TypeBsFirstTouchAfterASwapTurnsTheAimToAMonster()
+    {
+        PlayerData.instance();
+        PlayerData.Gunner.getWeapon(Item.Weapon.W_UZI).Have = true;
+        PlayerData.Gunner.SecondWeapon = Item.Weapon.W_UZI;
+        UI.JoystickType = 2;
+        StartGame(Player.Type.Gunner);
+        Click("Swap");
+        Spawn(5);
+        Frames(2);
+
+        // a finger aiming just over its head: the aim is turned down to it
+        Vector3 stick = UICamera.Camera.WorldToScreenPoint(Engine.Find("JoystickB").transform.position);
+        Input.SetTouch(new Vector2(stick.x + 60, stick.y + 12));
+        Frames(2);
+        float aim = Engine.Find("JoystickB").GetComponent<JoystickCircleSemi>().AngleZ;
+        Assert.True(aim > Mathf.Atan2(60, 12) * Mathf.Rad2Deg + 0.5f);
+    }
+
     [Fact]
     public void Dp24BulletAndFlameHurtWhatTheyTouch()
     {
