@@ -81,7 +81,7 @@ public class Program
 			} else if (command == "click" && words.Length >= 2) {
 				Click(line.Substring(command.Length).Trim());
 			} else if (command == "type" && words.Length >= 3) {
-				Type(words[1], line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim());
+				Type(words[1], line.Substring(line.IndexOf(words[1], command.Length) + words[1].Length).Trim());
 			} else if (command == "screen" && words.Length == 1) {
 				PrintScreen();
 			} else {
