@@ -36,7 +36,7 @@ public class Gold : MonoBehaviour, IPoolItem {
         gameObject.collider2D.enabled = true;
         UseGravity = true;
         gold.color = new Color(1f, 1f, 1f, 1f);
-        text.color = new Color (1, 255f/227f, 0, 0);
+        text.color = new Color (1, 227f/255f, 0, 0);
         time = 0;
     }
 
@@ -103,12 +103,12 @@ public class Gold : MonoBehaviour, IPoolItem {
         }
 
         if(velocityX != 0 || UseGravity) {
-            if(transform.position.x >= (rightWallX - 1)) {
+            if(posX >= (rightWallX - 1)) {
                 velocityX = 0;
-                transform.position = new Vector3((rightWallX - 1), transform.position.y, transform.position.z);
-            } else if(transform.position.x <= (leftWallX + 1)) {
+                posX = rightWallX - 1;
+            } else if(posX <= (leftWallX + 1)) {
                 velocityX = 0;
-                transform.position = new Vector3((leftWallX + 1), transform.position.y, transform.position.z);
+                posX = leftWallX + 1;
             }
         }
 
@@ -129,7 +129,7 @@ public class Gold : MonoBehaviour, IPoolItem {
         } else {
             if (time < 1f) {
                 time += Time.deltaTime;
-                text.color = new Color (1, 255f/227f, 0, 1f - time*2);
+                text.color = new Color (1, 227f/255f, 0, 1f - time*2);
                 gold.color = new Color (1f, 1f, 1f, 1f - time*2);
             }
         }

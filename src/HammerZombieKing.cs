@@ -14,6 +14,7 @@ public class HammerZombieKing : HammerZombie
 		def = 35;
         nockbackValue = 0.05f;
 
+		weaponCollider.enabled = true;
 		enableWeapon = false;
 		if (weaponCollider.GetComponent<MonsterOnCollisionPlayer>() == null)
 		{

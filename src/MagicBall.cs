@@ -77,6 +77,7 @@ public class MagicBall : MonoBehaviour, IPoolItem
 				{
 					if((type & Type.EXPLOSION) == Type.EXPLOSION) { onExplosion(); }
 					onDestroy();
+					moving = false;
 				}
 				
 				if((type & Type.BALL) == Type.BALL){ 

@@ -107,7 +107,7 @@ public class MonsterGenInfo_5 : MonsterGenInfo
             result.genPoint = 1.75f;
             genInfo[idx].coolTime = 1.75f*retouchGenSpeed;
         }
-        if (wave >= 10)
+        else if (wave >= 10)
         {
 
             result.genPoint = 1.75f;

@@ -12,6 +12,7 @@ public class SawZombieKing : SawZombie
         gold = 30;
         exp = 70;
         def = 20;
+        weaponCollider.enabled = true;
         enableWeapon = false;
         if (weaponCollider.GetComponent<MonsterOnCollisionPlayer>() == null)
         {

@@ -120,6 +120,19 @@ public class MonsterTests : PlayTestBase
 		Assert.Equal(55, PlayerData.Gold);
 	}
 
+	// one shot as it comes in past the wall drops its coins where the player can walk to them
+	[Fact]
+	public void CoinsOfAMonsterKilledPastTheWallFallWithinReach()
+	{
+		Monster zombie = Spawn("Zombie", 13);
+		Frames(1);
+		zombie.damaged(zombie.bodyCollider[0], 1000);
+		Assert.Equal(10, CoinsOnMap());
+		Input.SetKey(KeyCode.RightArrow, true);
+		Seconds(4);
+		Assert.Equal(10, PlayerData.Gold);
+	}
+
 	[Fact]
 	public void BodyContactHurtsThePlayer()
 	{
@@ -137,6 +150,25 @@ public class MonsterTests : PlayTestBase
 		Seconds(6);
 		int swing = (int)(hammer.atk * 1.25f / PlayerData.Current.Defense);
 		Assert.True(GameMap.Player.HP < max - swing, "more than one swing landed (recovery gives back a little)");
+	}
+
+	[Fact]
+	public void AKingThatDiedAndComesAgainFromThePoolSwingsAsBefore()
+	{
+		foreach (string kind in new string[] { "HammerZombieKing", "SawZombieKing" })
+		{
+			Monster king = Spawn(kind, 4);
+			Frames(1);
+			king.damaged(king.bodyCollider[0], 1000000);
+			for (int i = 0; i < 150 && king.gameObject.activeSelf; ++i) Frames(1);
+			Assert.Same(king, Spawn(kind, 4));
+			GameMap.Player.HP = PlayerData.Current.MaxHP;
+			Seconds(5);
+			int swing = (int)(king.atk * 1.25f / PlayerData.Current.Defense);
+			Assert.True(GameMap.Player.HP < PlayerData.Current.MaxHP - swing, kind);
+			king.damaged(king.bodyCollider[0], 1000000);
+			Seconds(3);
+		}
 	}
 
 	[Fact]

@@ -68,6 +68,24 @@ public class WaveTests : PlayTestBase
 		Assert.Equal(PlayerData.Current.Score, PlayerData.Current.WaveScore);
 	}
 
+	// the points a kind costs and its cool time, from one gen step of that wave as MonsterGenInfo.updateGenCheck runs it
+	static float[] Gen(MonsterGenInfo info, MonsterEnum.Kind kind, int wave)
+	{
+		info.init();
+		MonsterGenInfo.GenInfo gen = ((MonsterGenInfo.GenInfo[])typeof(MonsterGenInfo).GetField("genInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(info))[(int)kind];
+		MonsterGenInfo.GenResult result = new MonsterGenInfo.GenResult();
+		gen.gen((int)kind, wave, ref result);
+		return new float[] { result.genPoint, gen.coolTime };
+	}
+
+	[Fact]
+	public void ALateWaveTakesItsOwnPointsAndCoolTimeNotTheWave10Ones()
+	{
+		Assert.Equal(new float[] { 2.25f, 1.75f }, Gen(new MonsterGenInfo_3(), MonsterEnum.Kind.SnowMan, 20));
+		Assert.Equal(new float[] { 2.5f, 2f }, Gen(new MonsterGenInfo_3(), MonsterEnum.Kind.BlackBird, 20));
+		Assert.Equal(new float[] { 1.75f, 1.75f * 0.75f }, Gen(new MonsterGenInfo_5(), MonsterEnum.Kind.BadBoy, 15));
+	}
+
 	[Fact]
 	public void TheLastWaveCompletesTheMission()
 	{
