@@ -12,6 +12,7 @@ public class BadBoy : HammerZombie
 	private bool crazyMode = false;
 	private float findPlayerTime = 0f;
 	private int moveDir = 0;
+	private float walkSpeed;
 
 	public BadBoy()
 		: base()
@@ -86,7 +87,7 @@ public class BadBoy : HammerZombie
 
 				doControl = true;
 				crazyMode = false;
-				speed = 3.25f;
+				speed = walkSpeed;
 
 				animation.AnimationName = "walk";
 				animation.loop = true;
@@ -129,6 +130,7 @@ public class BadBoy : HammerZombie
 		animation.Reset();
 
 		crazyMode = true;
+		walkSpeed = speed;
 		speed = 9f;
 	}
 }

@@ -85,6 +85,8 @@ public class DarkBat : Monster
     {
 		if (EnableCollider)
         {
+            LeanTween.cancel(gameObject);
+            dk = false;
             ObjectPool.Release(HPBar.gameObject);
             EnableBodyCollider = false;
 			EnableHeadCollider = false;

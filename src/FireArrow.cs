@@ -42,6 +42,7 @@ public class FireArrow : Arrow
 				velocity = new Vector3(velocity.x,0f,0f);
 				moving = false;
 				ObjectPool.Release(gameObject);
+				return;
 			}
 
 			screenOutTime += Time.deltaTime;

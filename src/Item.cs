@@ -69,7 +69,7 @@ public class Item {
 		//지팡이
 		,	W_STAFF = 200
 		//막대기
-		,	W_WOODENSTAFF = 200
+		,	W_WOODENSTAFF// 201
 		//end
 	}; //Weapon
 	

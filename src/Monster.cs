@@ -76,6 +76,7 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
             animation.Reset();
         }
         this.UseGravity = true;
+        IsGround = false;
         IsLockMove = false;
         EnableCollider = true;
         for (int i = 0; i < headCollider.Length; ++i)

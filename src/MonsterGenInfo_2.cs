@@ -72,7 +72,7 @@ public class MonsterGenInfo_2 : MonsterGenInfo
 	    {//1~10웨이브
 	        genInfo[idx].coolTime = 1.75f;
 	    }
-	    if (wave <= 20)
+	    else if (wave <= 20)
 	    {
 	        genInfo[idx].coolTime = 1.5f;
 	    }else{

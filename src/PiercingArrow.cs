@@ -18,7 +18,7 @@ public class PiercingArrow : Arrow {
     }
 
     protected override void onDamage(Monster monster, Collider2D collider) {
-        monster.damaged (collider, Damage * (1f - (piercingCount / 10f) * 1.5f), PlayerData.Archer.NockBack);
+        monster.damaged (collider, Damage * Mathf.Clamp01(1f - (piercingCount / 10f) * 1.5f), PlayerData.Archer.NockBack);
     }
 
     void FixedUpdate() {
@@ -55,6 +55,7 @@ public class PiercingArrow : Arrow {
                         velocity = new Vector3(velocity.x, 0, 0);
                         moving = false;
                         ObjectPool.Release(gameObject);
+                        return;
                     }
                 }
             }

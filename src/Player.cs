@@ -473,12 +473,11 @@ public class Player : MonoBehaviour, IPoolItem
     {
         if (MainWeapon != type)
         {
-            MainWeapon = type;
-
             PlayerDefaultData.Weapon weapon = PlayerData.Current.getWeapon(type);
 
             if (weapon != null && weapon.Have)
             {
+                MainWeapon = type;
                 Destroy(weaponParent.transform.GetChild(0).gameObject);
 
                 GameObject w = Instantiate(Resources.Load("Weapons/" + type, typeof(GameObject))) as GameObject;

@@ -115,12 +115,15 @@ public class PlayerArcher : Player
                 dir = 1;
 
             if (originAngleZ == 0)
-                StopCoroutine("shotRevound");
-            StartCoroutine(shotRevound(dir, str));
+                StopCoroutine(revound);
+            revound = shotRevound(dir, str);
+            StartCoroutine(revound);
         }
 
         LeanTween.rotateLocal(shotHand.gameObject, new Vector3(0, 0, 60), 0.1f).setEase(LeanTweenType.easeOutQuad).setOnComplete(onCompleteShot);
     }
+
+    IEnumerator revound;
 
     public IEnumerator shotRevound(int dir, float f)
     {

@@ -28,11 +28,14 @@ public class PlayerGunner : Player {
 			}
 			
 			if( originAngleZ == 0 )
-				StopCoroutine( "shotRevound" );
+				StopCoroutine( revound );
 			
-			StartCoroutine( shotRevound( dir, shotCount ) );
+			revound = shotRevound( dir, shotCount );
+			StartCoroutine( revound );
 		}
 	}
+	
+	IEnumerator revound;
 	
 	IEnumerator shotRevound( int dir, float f ) {
 		

@@ -45,6 +45,7 @@ public class PoisonArrow : Arrow {
                 velocity = new Vector3(velocity.x, 0, 0);
                 moving = false;
                 ObjectPool.Release(gameObject);
+                return;
             }
             
             screenOutTime += Time.deltaTime;
