@@ -7,7 +7,7 @@ public class JoystickActiveSkill : MonoBehaviour {
     {
         for(int i = 0; i < activeSkills.Length; i ++) {
             // active skill refresh
-            activeSkills[i].setSkill(PlayerData.Current.activeSkillsStr[0]);
+            activeSkills[i].setSkill(PlayerData.Current.activeSkillsStr[i]);
         }
     }
 }

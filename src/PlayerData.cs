@@ -204,7 +204,8 @@ public class PlayerData
 		if (lastContinue <= 0) {
 			lastContinue = UserData.GetPrivateInt("gunner", "continue");
 		}
-		if (lastContinue <= 0) return false;
+		// a point at wave 1 is none: removeContinueData leaves World * 1000 + 1
+		if (lastContinue % 1000 <= 1) return false;
 		return true;
 	}
 	
@@ -232,6 +233,8 @@ public class PlayerData
 				continuePlayer = Player.Type.Gunner;
 			} else if (p.Equals(Player.Type.Archer.ToString())) {
 				continuePlayer = Player.Type.Archer;
+			} else if (p.Equals(Player.Type.Wizard.ToString())) {
+				continuePlayer = Player.Type.Wizard;
 			}
 		}
 		return continuePlayer;
@@ -312,7 +315,7 @@ public class PlayerData
 				
 			} catch(System.Exception) {
 			}		
-			PlayerData.Gunner.loadFromDB();
+			PlayerData.Gunner.saveToDB();
 		}
 	}
 

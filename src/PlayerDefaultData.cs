@@ -748,6 +748,7 @@ public class PlayerDefaultData  {
 			int tempEXP = int.Parse( baseEXP );
 			
 			int level = Level;
+			float addEXP = PlayerDefaultData.addEXP;
 			
 			if( level >= 50 ) {
 				addEXP = 110;

@@ -234,8 +234,7 @@ public class PlayerGunnerData : PlayerDefaultData
 		UserData.SetPrivateStr(Section, "activeskill_0", activeSkillsStr[0]);
 	}
 
-	// A key missing from the store keeps the value in memory: PlayerData.loadOld sets the
-	// gunner's progress from the old save and then calls loadFromDB.
+	// A key missing from the store keeps the value in memory.
 	public override void loadFromDB()
 	{
 		base.loadFromDB();

@@ -81,7 +81,8 @@ public class ShopActiveSkill : MonoBehaviour
     {
         if (skill.Have)
         {
-		    upgradeItem();
+            if (skill.getSkillLevel("damage") < skill.getSkillMaxLevel("damage"))
+		        upgradeItem();
         }
         else
         {

@@ -162,6 +162,22 @@ public class LifeTests : PlayTestBase
 	}
 
 	[Fact]
+	public void ALevel35ExpCapLeavesALowerLevelsCapAsItWas()
+	{
+		PlayerData.instance();
+		PlayerData.Gunner.Level = 2;
+		int cap = PlayerData.Gunner.MaxEXP;
+		PlayerData.Archer.Level = 35;
+		StartGame(Player.Type.Archer);
+		Assert.Equal("35", HudText("Top/Level"));
+
+		GameMap.PlayerType = Player.Type.Gunner;
+		GameMap.instance.startGame();
+		PlayerData.Current.Exp += cap;
+		Assert.Equal(3, PlayerData.Current.Level);
+	}
+
+	[Fact]
 	public void TheDoubleJumpTutorialStaysUntilTheFirstJump()
 	{
 		Player player = StartGame(Player.Type.Archer);

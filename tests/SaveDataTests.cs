@@ -115,6 +115,37 @@ public class SaveDataTests : PlayTestBase
     }
 
     [Fact]
+    public void AnOldSaveWinsOverTheGunnerAStoreAlreadyHolds()
+    {
+        UserData.SetPrivateInt("gunner", "level", 1);
+        UserData.SetPrivateInt("gunner", "skillpoint", 0);
+        DB.save();
+        ES2.Save<string>(Encrypt("level=3\nskillpoint=2\n"), "public_data.dat?tag=pubd");
+        Engine.LoadScene("Splash");
+        Seconds(1f);
+
+        Assert.Equal(3, PlayerData.Gunner.Level);
+        Assert.Equal(2, PlayerData.Gunner.SkillPoint);
+    }
+
+    [Fact]
+    public void TheWizardsContinuePointIsHisAndAGameOverRemovesIt()
+    {
+        Player wizard = StartGame(Player.Type.Wizard);
+        GameMap.Wave = 5;
+        PlayerData.save();
+        Assert.True(PlayerData.hasContinueData());
+        Assert.Equal(Player.Type.Wizard, PlayerData.ContinuePlayer());
+
+        Engine.Reachability = NetworkReachability.NotReachable;
+        PlayerData.Current.Heart = 0;
+        wizard.damaged(1000);
+        Seconds(2.6f);
+        Assert.True(UI.self.gameOverScene.gameObject.activeSelf);
+        Assert.False(PlayerData.hasContinueData());
+    }
+
+    [Fact]
     public void SaveWithoutVersionGetsItsGunnerWeaponsConverted()
     {
         UserData.SetPrivateInt("gunner", Item.Weapon.W_DP24.ToString(), 3);

@@ -102,6 +102,18 @@ public class ShopTests : UITestBase
 	}
 
 	[Fact]
+	public void AnActiveSkillAtItsMaxLevelIsOfferedNoUpgrade()
+	{
+		Play("gold=100\n[gunner]\nS_A_MINE=have:True,cooldown:0,damage:10\n");
+		Click("Shop", "Actives");
+		Transform mine = Cell("MINE");
+		Assert.Equal("MAX", Find<tk2dTextMesh>(mine, "Level").text);
+		ClickIn(mine, "Buy");
+		Assert.Null(Find<tk2dTextMesh>(null, "Message"));
+		Assert.Equal(10, PlayerData.Gunner.getActiveSkill(Item.Skill.S_A_MINE).getSkillLevel("damage"));
+	}
+
+	[Fact]
 	public void AWeaponIsBoughtWithGoldThenEquippedAsMainOrSecond()
 	{
 		Play("gold=299\n");
