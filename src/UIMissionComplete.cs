@@ -30,7 +30,7 @@ public class UIMissionComplete : UIGameOver {
 		scoreLabe.color = new Color(scoreLabe.color.r, scoreLabe.color.g, scoreLabe.color.b, 0f);
 		score.color = new Color(score.color.r, score.color.g, score.color.b, 0f);
 		
-		bonusLabel.color = new Color(scoreLabe.color.r, scoreLabe.color.g, scoreLabe.color.b, 0f);
+		bonusLabel.color = new Color(bonusLabel.color.r, bonusLabel.color.g, bonusLabel.color.b, 0f);
 		heartCount.color = new Color(heartCount.color.r, heartCount.color.g, heartCount.color.b, 0f);
 		heartSprite.color = new Color(heartSprite.color.r, heartSprite.color.g, heartSprite.color.b, 0f);
 		
@@ -75,7 +75,7 @@ public class UIMissionComplete : UIGameOver {
 
 	
 	void onShowBonusAlpha (float value) {
-		bonusLabel.color = new Color(scoreLabe.color.r, scoreLabe.color.g, scoreLabe.color.b, value);
+		bonusLabel.color = new Color(bonusLabel.color.r, bonusLabel.color.g, bonusLabel.color.b, value);
 		heartCount.color = new Color(heartCount.color.r, heartCount.color.g, heartCount.color.b, value);
 		heartSprite.color = new Color(heartSprite.color.r, heartSprite.color.g, heartSprite.color.b, value);
 	}

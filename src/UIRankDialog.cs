@@ -81,6 +81,9 @@ public class UIRankDialog : Dialog {
 				retryError.SetActive (false);
 				userlistScroll.SetActive (false);
 			}
+			else if (errorNo == -4) {
+				showErrorNetwork ();
+			}
 			else {
 				userlistScroll.SetActive(false);
 				showError (errorNo);
@@ -240,6 +243,9 @@ public class UIRankDialog : Dialog {
 		}
 		else if (timeSpan.Hours == 1) {
 			resetWeeklyText.text = "Resets in " + timeSpan.Hours + " hour";
+		}
+		else {
+			resetWeeklyText.text = "Resets in " + timeSpan.Minutes + " minutes";
 		}
 	
 		resetWeekly.SetActive (true);

@@ -208,7 +208,7 @@ public class UIRankUserList : MonoBehaviour {
 		currentList = list;
 		int listCount = currentList.list.Count;
 
-		float length = listCount * 2 - 2;
+		float length = listCount * 2.2f - 2.2f;
 		parent.ContentLength = length;
 
 		int idx = 0;

@@ -164,7 +164,7 @@ public class LeaderboardTests : GameTestBase
 		Assert.Equal("1 alice 100*", Rows());
 		Click("Total");
 		Loaded();
-		Assert.Equal("ERROR ( -4 )", dialog.errorText.text);
+		Assert.Equal("network error\nplease check the network", dialog.errorText.text);
 		Assert.True(dialog.error.activeSelf);
 	}
 
