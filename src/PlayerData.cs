@@ -295,7 +295,7 @@ public class PlayerData
 					} else if(kv[0].Equals("skillpoint")) {
 						PlayerData.Gunner.SkillPoint = Int32.Parse(kv[1]);
 					} else if(kv[0].Equals("score")) {
-						PlayerData.Gunner.Score = Int32.Parse(kv[1]);
+						PlayerData.Gunner.WaveScore = PlayerData.Gunner.Score = Int32.Parse(kv[1]);
 					} else if(kv[0].Equals("scorecrc")) {
 						PlayerData.ScoreCRC = Int32.Parse(kv[1]);
 					} else if(kv[0].Equals("weapon")) {

@@ -88,7 +88,7 @@ public class SaveDataTests : PlayTestBase
     [Fact]
     public void SplashConvertsAnOldSaveOnce()
     {
-        ES2.Save<string>(Encrypt("id=old\nW_UZI=2\ngold=500\nlevel=3\nskillpoint=2\nwave=9\nmaxwave=m:14\n"), "public_data.dat?tag=pubd");
+        ES2.Save<string>(Encrypt("id=old\nW_UZI=2\ngold=500\nlevel=3\nskillpoint=2\nscore=10995\nwave=9\nmaxwave=m:14\n"), "public_data.dat?tag=pubd");
         Engine.LoadScene("Splash");
         Seconds(1f);
 
@@ -105,6 +105,7 @@ public class SaveDataTests : PlayTestBase
         Seconds(1f);
         Assert.Equal(500, PlayerData.Gold);
         Assert.Equal(3, PlayerData.Gunner.Level);
+        Assert.Equal(10995, PlayerData.Gunner.Score);
 
         // the old save's continue point is the gunner's
         Click("Start");
