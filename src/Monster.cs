@@ -292,7 +292,7 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
                 headShot.transform.parent = collider.transform;
                 headShot.transform.localPosition = Vector3.zero;
                 headShot.transform.parent = GameMap.instance.transform;
-                this.Score += (float)this.hp / 10.0f;
+                this.Score += this.hp / 10.0f;
             }
             die(collider, value);            
         }
@@ -505,7 +505,7 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
     }
     public virtual float damagedWithDef(float damage){
         float defValue = 1.0f - ((float)def) / 100.0f;
-        float damaged = (float)damage * defValue;
+        float damaged = damage * defValue;
         return damaged;
     }
 }
