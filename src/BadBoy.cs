@@ -57,7 +57,7 @@ public class BadBoy : HammerZombie
 		{
 			if (atkTime >= atkSpeed)
 			{
-				if (!dk)
+				if (!attackInProgress)
 				{
 					attack();
 				}

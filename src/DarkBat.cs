@@ -32,7 +32,7 @@ public class DarkBat : Monster
 
 	public override void attack()
 	{
-        dk = true;
+        attackInProgress = true;
 		int dir = transform.localEulerAngles.y == 0f ? 1 : -1;
 		LeanTween.moveLocal(gameObject, new Vector3[] { 
 			new Vector3(transform.localPosition.x, 4),
@@ -44,7 +44,7 @@ public class DarkBat : Monster
 
     void onAttackComplete()
 	{
-        dk = false;
+        attackInProgress = false;
 		atkTime = 0f;
 		velocityY = 0;
 	}
@@ -86,7 +86,7 @@ public class DarkBat : Monster
 		if (EnableCollider)
         {
             LeanTween.cancel(gameObject);
-            dk = false;
+            attackInProgress = false;
             ObjectPool.Release(HPBar.gameObject);
             EnableBodyCollider = false;
 			EnableHeadCollider = false;

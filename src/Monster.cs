@@ -31,7 +31,7 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
     protected Shadow shadow;
     protected float atkTime;
     protected float atkBodyTime;
-    protected bool dk;
+    protected bool attackInProgress;
     private string isLockMoveEnc;
     private float scoreEnc;
 
@@ -147,7 +147,7 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
             if (distance <= atkRange && curHP > 0)
             {
                 //Player와 일정거리 이하면 공격딜레이 후 공격
-                if (atkTime >= atkSpeed && !dk)
+                if (atkTime >= atkSpeed && !attackInProgress)
                 {
                     attack();
                 }
