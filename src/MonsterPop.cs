@@ -52,12 +52,12 @@ public class MonsterPop : MonoBehaviour
         obj.transform.localPosition = new Vector3(0, obj.transform.localPosition.y, MathUtil.random(0.0001f, .9999f));
         obj.transform.parent = GameMap.instance.transform;
         //정상적으로 소환됐으면.. ㅎㅎ        
-        Monster _Boss = obj.GetComponent<Monster>();
-        if (_Boss == null)
+        Monster monsterScript = obj.GetComponent<Monster>();
+        if (monsterScript == null)
         {
             Debug.LogError(monster.kind.ToString() + " has not script!");
             return;
         }
-        _Boss.BonusStatus = monster.status;
+        monsterScript.BonusStatus = monster.status;
     }
 }

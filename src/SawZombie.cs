@@ -27,10 +27,10 @@ public class SawZombie : HammerZombie
 	public override void attack()
 	{
 		base.attack();
-		StartCoroutine(coResetAttackTime());
+		StartCoroutine(coEnableWeapon());
 	}
 
-	IEnumerator coResetAttackTime()
+	IEnumerator coEnableWeapon()
 	{
 		yield return new WaitForSeconds(0.3f);
 		enableWeapon = true;
