@@ -28,9 +28,9 @@ public class MonsterGenInfo_0 : MonsterGenInfo
             Debug.LogError("Can't find this func : " + kind.ToString());
         }
 
-        Delegate d = Delegate.CreateDelegate(typeof(Gen), this, methodInfo);
+        Delegate delMethod = Delegate.CreateDelegate(typeof(Gen), this, methodInfo);
 
-        genInfo[(int)kind] = new GenInfo(d as Gen);
+        genInfo[(int)kind] = new GenInfo(delMethod as Gen);
 
     }
 
