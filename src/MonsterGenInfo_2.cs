@@ -287,18 +287,18 @@ public class MonsterGenInfo_2 : MonsterGenInfo
 	public override float calAtk(int wave)
 	{
 		if(wave < 5)
-			return ((wave))*0.01f;
+			return wave*0.01f;
 		else if(wave < 10)
-			return ((wave))*0.015f;
+			return wave*0.015f;
 		else if(wave < 15)
-			return ((wave))*0.02f;
+			return wave*0.02f;
 		else if(wave < 20)
-			return ((wave))*0.025f;
+			return wave*0.025f;
 		else if(wave < 25)
-			return ((wave))*0.03f;
+			return wave*0.03f;
 		else if(wave < 30)
-			return ((wave))*0.04f;
+			return wave*0.04f;
 		else
-			return ((wave))*0.05f;	
+			return wave*0.05f;	
 	}
 }

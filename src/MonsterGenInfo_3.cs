@@ -214,12 +214,12 @@ public class MonsterGenInfo_3 : MonsterGenInfo
 	public override float calAtk(int wave)
 	{
 		if(wave < 10)
-			return ((wave))*0.005f;
+			return wave*0.005f;
 		else if(wave < 20)
-			return ((wave))*0.01f;
+			return wave*0.01f;
 		else if(wave < 30)
-			return ((wave))*0.015f;
+			return wave*0.015f;
 		else
-			return ((wave))*0.05f;	
+			return wave*0.05f;	
 	}
 }

@@ -208,12 +208,12 @@ public class MonsterGenInfo_4 : MonsterGenInfo
 	public override float calAtk(int wave)
 	{
 		if(wave < 10)
-			return ((wave))*0.015f;
+			return wave*0.015f;
 		else if(wave < 20)
-			return ((wave))*0.02f;
+			return wave*0.02f;
 		else if(wave < 30)
-			return ((wave))*0.025f;
+			return wave*0.025f;
 		else
-			return ((wave))*0.03f;
+			return wave*0.03f;
 	}
 }

@@ -177,12 +177,12 @@ public class MonsterGenInfo_5 : MonsterGenInfo
     public override float calAtk(int wave)
     {
         if (wave < 10)
-            return ((wave)) * 0.01f;
+            return wave * 0.01f;
         else if (wave < 20)
-            return ((wave)) * 0.0125f;
+            return wave * 0.0125f;
         else if (wave < 30)
-            return ((wave)) * 0.025f;
+            return wave * 0.025f;
         else
-            return ((wave)) * 0.03f;
+            return wave * 0.03f;
     }
 }
