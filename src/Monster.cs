@@ -328,36 +328,36 @@ public class Monster : MonoBehaviour, IMonster, IPoolItem
         int tmpGold = (int)(gold * bonus * PlayerData.Current.BonusGold);
         while (1 <= tmpGold)
         {
-            Gold o = null;
+            Gold coin = null;
             
             if (tmpGold >= 100)
             {
-                o = ObjectPool.Obtain("Gold100").GetComponent<Gold>();
+                coin = ObjectPool.Obtain("Gold100").GetComponent<Gold>();
                 tmpGold -= 100;
             }
             else if (tmpGold >= 50)
             {
-                o = ObjectPool.Obtain("Gold50").GetComponent<Gold>();
+                coin = ObjectPool.Obtain("Gold50").GetComponent<Gold>();
                 tmpGold -= 50;
             }
             else if (tmpGold >= 10)
             {
-                o = ObjectPool.Obtain("Gold10").GetComponent<Gold>();
+                coin = ObjectPool.Obtain("Gold10").GetComponent<Gold>();
                 tmpGold -= 10;
             }
             else if (tmpGold >= 5)
             {
-                o = ObjectPool.Obtain("Gold5").GetComponent<Gold>();
+                coin = ObjectPool.Obtain("Gold5").GetComponent<Gold>();
                 tmpGold -= 5;
             }
             else
             {
-                o = ObjectPool.Obtain("Gold1").GetComponent<Gold>();
+                coin = ObjectPool.Obtain("Gold1").GetComponent<Gold>();
                 tmpGold -= 1;
             }
-            o.transform.parent = transform;
-            o.transform.localPosition = Vector3.zero;
-            o.transform.parent = GameMap.instance.transform;
+            coin.transform.parent = transform;
+            coin.transform.localPosition = Vector3.zero;
+            coin.transform.parent = GameMap.instance.transform;
         }
     }
 

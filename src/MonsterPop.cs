@@ -47,12 +47,12 @@ public class MonsterPop : MonoBehaviour
         {
             return;
         }
-        GameObject obj = ObjectPool.Obtain(monster.kind.ToString());
-        obj.transform.parent = transform;
-        obj.transform.localPosition = new Vector3(0, obj.transform.localPosition.y, MathUtil.random(0.0001f, .9999f));
-        obj.transform.parent = GameMap.instance.transform;
+        GameObject monsterObject = ObjectPool.Obtain(monster.kind.ToString());
+        monsterObject.transform.parent = transform;
+        monsterObject.transform.localPosition = new Vector3(0, monsterObject.transform.localPosition.y, MathUtil.random(0.0001f, .9999f));
+        monsterObject.transform.parent = GameMap.instance.transform;
         //정상적으로 소환됐으면.. ㅎㅎ        
-        Monster monsterScript = obj.GetComponent<Monster>();
+        Monster monsterScript = monsterObject.GetComponent<Monster>();
         if (monsterScript == null)
         {
             Debug.LogError(monster.kind.ToString() + " has not script!");
