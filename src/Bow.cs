@@ -91,7 +91,7 @@ public class Bow : Gun
 
 		createArrow.transform.parent = null;
 
-		createArrow.GetComponent<Arrow>().Damage = (int)(damage + (PlayerData.Archer.Critical == true? damage : 0));
+		createArrow.GetComponent<Arrow>().Damage = damage + (PlayerData.Archer.Critical == true? damage : 0);
 		createArrow.GetComponent<Arrow>().ignoreGravityValue = PlayerData.Archer.Straight;
 
 		Vector3 bingoPoint = MathUtil.angleToPosition(GameMap.Player.LookAt, 27.5f);

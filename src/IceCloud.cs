@@ -74,9 +74,9 @@ public class IceCloud : EffectPool
 			
 			if(monster != null)
 			{
-				FrozenNerf frozen = (FrozenNerf)monster.GetComponent<FrozenNerf>();
+				FrozenNerf frozen = monster.GetComponent<FrozenNerf>();
 				if(frozen == null){
-					frozen = (FrozenNerf)monster.gameObject.AddComponent<FrozenNerf>();
+					frozen = monster.gameObject.AddComponent<FrozenNerf>();
 					frozen.init();
 				}
 				frozen.setTime(FrozenTime);

@@ -35,7 +35,7 @@ public class PoisonArrow : Arrow {
                     onDamage(monster, hit.collider);
                 }
 
-                GameObject poison = (GameObject)ObjectPool.Obtain("PoisonCloud");
+                GameObject poison = ObjectPool.Obtain("PoisonCloud");
                 poison.transform.parent = transform;
                 poison.transform.localPosition = Vector3.zero;
                 poison.transform.parent = null;
