@@ -4,7 +4,7 @@ public class FireBall : MagicBall {
 
 	public override void StartPoolItem()
 	{
-		type = 1 | 2;
+		type = Type.BALL | Type.EXPLOSION;
 		MP = PlayerData.Wizard.getMagic(Item.Magic.M_FIREBALL).MP;
 	}
 }

@@ -4,6 +4,6 @@ public class IceBall : MagicBall {
 
 	public override void StartPoolItem()
 	{
-		type = 1 | 2;
+		type = Type.BALL | Type.EXPLOSION;
 	}
 }

@@ -7,6 +7,6 @@ public class LightningArrow : MagicBall {
 	
 	public override void StartPoolItem()
 	{
-		type = 2 | 4;
+		type = Type.EXPLOSION | Type.PEIRCE;
 	}
 }

@@ -7,7 +7,7 @@ public class LightningWall : MagicWall {
 	
 	public override void StartPoolItem()
 	{
-		type = 1 | 2 | 4 | 8;
+		type = Type.WALL;
 		speed = 10.0f;
 	}
 }

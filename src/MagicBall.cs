@@ -44,7 +44,7 @@ public class MagicBall : MonoBehaviour, IPoolItem
 
 	public virtual void StartPoolItem()
 	{
-		type = 1 | 2;
+		type = Type.BALL | Type.EXPLOSION;
 	}
 
 	void Start () {	

@@ -5,7 +5,7 @@ public class MagicWall : MagicBall {
 
 	public override void StartPoolItem()
 	{
-		type = 1 | 2 | 4 | 8;
+		type = Type.WALL;
 	}
 	
 	protected virtual void FixedUpdate()
