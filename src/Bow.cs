@@ -192,7 +192,6 @@ public class Bow : Gun
 		
 		set
 		{
-			value = value;
 		}
 	}
 }
