@@ -480,14 +480,14 @@ public class Player : MonoBehaviour, IPoolItem
                 MainWeapon = type;
                 Destroy(weaponParent.transform.GetChild(0).gameObject);
 
-                GameObject w = Instantiate(Resources.Load("Weapons/" + type, typeof(GameObject))) as GameObject;
+                GameObject weaponObject = Instantiate(Resources.Load("Weapons/" + type, typeof(GameObject))) as GameObject;
 
-                w.transform.parent = weaponParent.transform;
-                w.transform.localPosition = Vector3.zero;
-                w.transform.localEulerAngles = Vector3.zero;
+                weaponObject.transform.parent = weaponParent.transform;
+                weaponObject.transform.localPosition = Vector3.zero;
+                weaponObject.transform.localEulerAngles = Vector3.zero;
 
-                weaponTranfrom = w.transform;
-                this.weapon = w.GetComponent(typeof(IWeapon)) as IWeapon;
+                weaponTranfrom = weaponObject.transform;
+                this.weapon = weaponObject.GetComponent(typeof(IWeapon)) as IWeapon;
             }
         }
     }

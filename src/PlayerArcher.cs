@@ -70,11 +70,11 @@ public class PlayerArcher : Player
             return;
         if (PlayerData.Archer.Dodge)
         {
-            GameObject obj = ObjectPool.Obtain("Dodge");
-            obj.transform.parent = transform;
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.parent = null;
-            obj.GetComponent<UIDodge>().show();
+            GameObject dodge = ObjectPool.Obtain("Dodge");
+            dodge.transform.parent = transform;
+            dodge.transform.localPosition = Vector3.zero;
+            dodge.transform.parent = null;
+            dodge.GetComponent<UIDodge>().show();
         }
         else
         {

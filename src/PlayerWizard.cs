@@ -28,16 +28,16 @@ public class PlayerWizard : Player
 
 		data.LeftCoolTime = data.CoolTime;
 
-		GameObject obj = ObjectPool.Obtain(prefabName(magic));
+		GameObject magicObject = ObjectPool.Obtain(prefabName(magic));
 
-		obj.transform.parent = weaponTranfrom;
-		obj.transform.localPosition = Vector3.zero;
-		obj.transform.localEulerAngles = Vector3.zero;
-		obj.transform.parent = null;
+		magicObject.transform.parent = weaponTranfrom;
+		magicObject.transform.localPosition = Vector3.zero;
+		magicObject.transform.localEulerAngles = Vector3.zero;
+		magicObject.transform.parent = null;
 
 		Vector3 dir = weapon.getLookAtDir(0) * MAGIC_SPEED;
 
-		MagicBall ball = obj.GetComponent<MagicBall>();
+		MagicBall ball = magicObject.GetComponent<MagicBall>();
 		ball.velocity = dir;
 		ball.flipHorizen = dir.x < 0;
 
