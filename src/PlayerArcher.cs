@@ -125,14 +125,14 @@ public class PlayerArcher : Player
 
     IEnumerator revound;
 
-    public IEnumerator shotRevound(int dir, float f)
+    public IEnumerator shotRevound(int dir, float strength)
     {
         float originAngleZ = armsChildObject.transform.localEulerAngles.z;
         for (int i = 0; i < 5; i++)
         {
             yield return null;
-            topMoveObject.transform.localPosition = new Vector3(-(i + 1) * 0.02f * dir * f, (i + 1) * 0.02f * dir * f, 0);
-            topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i + 1) * 3 * dir * f);
+            topMoveObject.transform.localPosition = new Vector3(-(i + 1) * 0.02f * dir * strength, (i + 1) * 0.02f * dir * strength, 0);
+            topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i + 1) * 3 * dir * strength);
         }
         yield return null;
         topMoveObject.transform.localPosition = Vector3.zero;

@@ -37,18 +37,18 @@ public class PlayerGunner : Player {
 	
 	IEnumerator revound;
 	
-	IEnumerator shotRevound( int dir, float f ) {
+	IEnumerator shotRevound( int dir, float strength ) {
 		
 		float originAngleZ = armsChildObject.transform.localEulerAngles.z;
 		
 		for( int i = 0; i < 5; ++i ) {
 			
 			yield return null;
-			topMoveObject.transform.localPosition = new Vector3( -(i+1) * 0.02f * dir * f, (i+1)*0.02f * dir * f, 0 );
-			topMoveObject.transform.localEulerAngles = new Vector3( 0, 0, (i+1) * 3 * dir * f );
+			topMoveObject.transform.localPosition = new Vector3( -(i+1) * 0.02f * dir * strength, (i+1)*0.02f * dir * strength, 0 );
+			topMoveObject.transform.localEulerAngles = new Vector3( 0, 0, (i+1) * 3 * dir * strength );
 			
-			armsObject.transform.localPosition = new Vector3( -(i+1) * 0.037f * dir * f, 0, 0 );
-			armsChildObject.transform.localEulerAngles = new Vector3( 0, armsChildObject.transform.localEulerAngles.y, originAngleZ + (i+1)*4 * f * dir );
+			armsObject.transform.localPosition = new Vector3( -(i+1) * 0.037f * dir * strength, 0, 0 );
+			armsChildObject.transform.localEulerAngles = new Vector3( 0, armsChildObject.transform.localEulerAngles.y, originAngleZ + (i+1)*4 * strength * dir );
 		}
 		
 		yield return null;
