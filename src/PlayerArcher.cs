@@ -104,7 +104,7 @@ public class PlayerArcher : Player
 
         if (weapon.IsAttackable && HP > 0)
         {
-            float str = weapon.shot(0, 0);
+            float strength = weapon.shot(0, 0);
             SmoothFollow2D.Shake();
 
             int dir = weapon.getLookAtDir(0).x >= 0 ? 1 : -1;
@@ -116,7 +116,7 @@ public class PlayerArcher : Player
 
             if (originAngleZ == 0)
                 StopCoroutine(revound);
-            revound = shotRevound(dir, str);
+            revound = shotRevound(dir, strength);
             StartCoroutine(revound);
         }
 
