@@ -46,9 +46,9 @@ public class PiercingArrow : Arrow {
                         onDamage(monster, hit.collider);
                     }
 
-                    float rand = Status.getSkillValue("piercing attack");
+                    float piercingChance = Status.getSkillValue("piercing attack");
 
-                    if(rand >= MathUtil.random(0f, 1f)) {
+                    if(piercingChance >= MathUtil.random(0f, 1f)) {
                         piercingList.Add(monster);
                         piercingCount ++;
                     } else {
