@@ -70,11 +70,11 @@ public class PlayerArcher : Player
             return;
         if (PlayerData.Archer.Dodge)
         {
-            GameObject obj = ObjectPool.Obtain("Dodge");
-            obj.transform.parent = transform;
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.parent = null;
-            obj.GetComponent<UIDodge>().show();
+            GameObject dodge = ObjectPool.Obtain("Dodge");
+            dodge.transform.parent = transform;
+            dodge.transform.localPosition = Vector3.zero;
+            dodge.transform.parent = null;
+            dodge.GetComponent<UIDodge>().show();
         }
         else
         {
@@ -104,7 +104,7 @@ public class PlayerArcher : Player
 
         if (weapon.IsAttackable && HP > 0)
         {
-            float str = weapon.shot(0, 0);
+            float strength = weapon.shot(0, 0);
             SmoothFollow2D.Shake();
 
             int dir = weapon.getLookAtDir(0).x >= 0 ? 1 : -1;
@@ -116,7 +116,7 @@ public class PlayerArcher : Player
 
             if (originAngleZ == 0)
                 StopCoroutine(revound);
-            revound = shotRevound(dir, str);
+            revound = shotRevound(dir, strength);
             StartCoroutine(revound);
         }
 
@@ -125,14 +125,14 @@ public class PlayerArcher : Player
 
     IEnumerator revound;
 
-    public IEnumerator shotRevound(int dir, float f)
+    public IEnumerator shotRevound(int dir, float strength)
     {
         float originAngleZ = armsChildObject.transform.localEulerAngles.z;
         for (int i = 0; i < 5; i++)
         {
             yield return null;
-            topMoveObject.transform.localPosition = new Vector3(-(i + 1) * 0.02f * dir * f, (i + 1) * 0.02f * dir * f, 0);
-            topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i + 1) * 3 * dir * f);
+            topMoveObject.transform.localPosition = new Vector3(-(i + 1) * 0.02f * dir * strength, (i + 1) * 0.02f * dir * strength, 0);
+            topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i + 1) * 3 * dir * strength);
         }
         yield return null;
         topMoveObject.transform.localPosition = Vector3.zero;
