@@ -6,7 +6,7 @@ public class UIAlertSwap : MonoBehaviour
 	public GameObject text;
 	float time;
 	float showTime;
-	bool hasSkillPoint;
+	bool hasSecondWeapon;
 	bool isTurnShow;
 	bool swaped;
 	// Use this for initialization
@@ -35,9 +35,9 @@ public class UIAlertSwap : MonoBehaviour
 		if (time >= 0.25f) {
 			time = 0;
 			if (GameMap.Player.SecondWeapon > 0) {
-				hasSkillPoint = true;
+				hasSecondWeapon = true;
 			} else {
-				hasSkillPoint = false;
+				hasSecondWeapon = false;
 				if (sprite != null) {
 					sprite.gameObject.SetActive (false);
 				}
@@ -48,7 +48,7 @@ public class UIAlertSwap : MonoBehaviour
 
 			needHelpCheck ();
 		}
-		if (hasSkillPoint) {
+		if (hasSecondWeapon) {
 			showTime += Time.deltaTime;
 			if (showTime >= 0.5f) {
 				showTime = 0;

@@ -21,14 +21,14 @@ public class UIReloadSwap : MonoBehaviour
 	
 	void onClickReload()
 	{
-		bool no_ammo = false;
+		bool full_ammo = false;
 
 		if (GameMap.Player.type == Player.Type.Archer)
-			no_ammo = PlayerData.Archer.ArrowCount >= PlayerData.Archer.MaxArrow;
+			full_ammo = PlayerData.Archer.ArrowCount >= PlayerData.Archer.MaxArrow;
 		else if (GameMap.Player.type == Player.Type.Gunner)
-			no_ammo = GameMap.Player.Weapon.CurBullet >= GameMap.Player.Weapon.MaxBullet;
+			full_ammo = GameMap.Player.Weapon.CurBullet >= GameMap.Player.Weapon.MaxBullet;
 
-		if (false == no_ammo)
+		if (false == full_ammo)
 		{
 			((Gun)GameMap.Player.Weapon).reload();
 
