@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class UIActiveSkillList : MonoBehaviour
 {
-	List<GameObject> weaponList = new List<GameObject> ();	
+	List<GameObject> skillList = new List<GameObject> ();	
 	Player.Type lastType;
 
 	// Use this for initialization
@@ -26,16 +26,16 @@ public class UIActiveSkillList : MonoBehaviour
 				float y = (i / 5) * -5.5f - 3;
 				skill.transform.localPosition = new Vector3 (x, y, 0);
 				skill.GetComponent<ShopActiveSkill> ().setType (activeSkills [i].Type);
-				weaponList.Add (skill);
+				skillList.Add (skill);
 			}
 		}
 	}
 
 	private void removeList ()
 	{
-		for (int i = 0; i < weaponList.Count; i++) {
-			Object.Destroy (weaponList [i]);
+		for (int i = 0; i < skillList.Count; i++) {
+			Object.Destroy (skillList [i]);
 		}
-		weaponList.Clear ();
+		skillList.Clear ();
 	}
 }
