@@ -20,8 +20,8 @@ public class UIUserRank : MonoBehaviour {
 		Index = idx;
 	}
 
-	public void highlight(bool flag = true) {
-		if(flag) {
+	public void highlight(bool on = true) {
+		if(on) {
 			board.color = new Color(170.0f/255.0f, 1.0f, 128.0f/255.0f);
 
 		} else {
