@@ -14,7 +14,7 @@ public class PlayerArcherData : PlayerDefaultData
 		Price = 5000;
 		
 		skills = new Skill[] {
-			new Skill(Item.Skill.S_HP, DefaultArrowMaxCount, "HP", "HP  +75"),
+			new Skill(Item.Skill.S_HP, 20, "HP", "HP  +75"),
 			new Skill(Item.Skill.S_RECOVERY, 10, "RECOVERY", "HP RECOVERY SPEED\n  +5%"),
 			new Skill(Item.Skill.S_DEF, 5, "DEFENSE", "DEFENSE  +5%"),
 			new Skill(Item.Skill.S_DODGE, 10, "DODGE", "DODGE CHANCE  +6%"),
@@ -95,7 +95,7 @@ public class PlayerArcherData : PlayerDefaultData
 					new WeaponBase.Spec("speed", DefaultArrowSpeed),
 	        }, null, null),
 	        
-			new Weapon(Item.Weapon.W_DOUBLEB, "DOUBLE B", DefaultArrowMaxCount, 18000, new WeaponBase.Spec[] {
+			new Weapon(Item.Weapon.W_DOUBLEB, "DOUBLE B", 20, 18000, new WeaponBase.Spec[] {
 	          	new WeaponBase.Spec("bomb", 60, 
 					new int[] {5000, 9000, 13000, 17500, 24500, 30000, 35000, 40000, 45000}, 
 	              	new float[] {90, 110, 130, 150, 170, 190, 220, 250, 280}, 12),
@@ -114,7 +114,7 @@ public class PlayerArcherData : PlayerDefaultData
 					new float[] {95, 100, 105, 110, 115, 120, 125, 130, 135}, 13),
 				new WeaponBase.Spec("double shot", 0, 
 					new int[] {8000, 15000, 20000, 30000, 42000},
-					new float[] {0.075F, DefaultArrowSpeed, 0.225F, 0.3F, 0.375F}, DefaultArrowMaxCount),
+					new float[] {0.075F, 0.15F, 0.225F, 0.3F, 0.375F}, 20),
 				new WeaponBase.Spec("speed", DefaultArrowSpeed),
 			}, null, null),
 			
