@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the skill button (UIActionSkill) and the skills it takes from the pool.
+// The skill button (UIActionSkill) and the skills it takes from the pool.
 public class ActiveSkillTests : PlayTestBase
 {
     static UIActionSkill PressSkill()

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the archer aims, shoots, reloads, swaps; each bow's arrow does its own harm.
+// The archer aims, shoots, reloads, swaps; each bow's arrow does its own harm.
 public class ArcherTests : PlayTestBase
 {
 	Monster front, behind;

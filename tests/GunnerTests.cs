@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the gunner fires, reloads and swaps.
+// The gunner fires, reloads and swaps.
 public class GunnerTests : PlayTestBase
 {
     [Fact]
@@ -79,7 +79,7 @@ public class GunnerTests : PlayTestBase
         Assert.Equal(29, player.Weapon.CurBullet);
     }
 
-    // issue 24: TypeB's first touch aiming at no monster turns the aim to one, after a swap too
+    // TypeB's first touch aiming at no monster turns the aim to one, after a swap too
     [Fact]
     public void TypeBsFirstTouchAfterASwapTurnsTheAimToAMonster()
     {

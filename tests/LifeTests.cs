@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 11: the player's life (defence, dodge, recovery, death, revival, game over) and the HUD that follows it.
+// The player's life (defence, dodge, recovery, death, revival, game over) and the HUD that follows it.
 public class LifeTests : PlayTestBase
 {
 	static void MaxSkill(Item.Skill skill)

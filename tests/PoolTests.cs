@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 4: everything in a game comes from the pool, and a released (or self-deactivated) instance is used again.
+// Everything in a game comes from the pool, and a released (or self-deactivated) instance is used again.
 public class PoolTests : GameTestBase
 {
     [Fact]

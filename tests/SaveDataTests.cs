@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the player's progress is kept between runs.
+// The player's progress is kept between runs.
 public class SaveDataTests : PlayTestBase
 {
     static void Open()

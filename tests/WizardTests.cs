@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 9: the wizard casts its magics from the spell buttons.
+// The wizard casts its magics from the spell buttons.
 public class WizardTests : PlayTestBase
 {
 	[Fact]
