@@ -413,7 +413,7 @@ namespace UnityEngine
             if (typeCache.TryGetValue(name, out t)) { return t; }
             List<Assembly> all = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             // the game first, then the stand-ins, then the rest
-            all.Sort(delegate (Assembly a, Assembly b2) { return Rank(a).CompareTo(Rank(b2)); });
+            all.Sort(delegate (Assembly a, Assembly b) { return Rank(a).CompareTo(Rank(b)); });
             foreach (Assembly a in all)
             {
                 Type[] types;
