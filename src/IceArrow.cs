@@ -48,6 +48,7 @@ public class IceArrow : Arrow
 				velocity = new Vector3(velocity.x,0f,0f);
 				moving = false;
 				ObjectPool.Release(gameObject);
+				return;
 			}
 			
 			screenOutTime += Time.deltaTime;
